@@ -6,5 +6,10 @@ namespace Utils
         {
             System.Diagnostics.Debug.WriteLine(string.Format("==============={0}", value));
         }
+
+        public static void WriteLine(string value)
+        {
+            Print(value);
+        }
     }
 }
