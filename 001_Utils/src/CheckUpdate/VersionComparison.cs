@@ -11,7 +11,7 @@ namespace CheckUpdate
     public class VersionComparison
     {
 
-        private string LocalitySoftwarePath = Application.StartupPath + "\\";
+        private string LocalitySoftwarePath = Application.StartupPath + Path.DirectorySeparatorChar;
         private string ExeVersion = Application.StartupPath + "\\StepDriver.exe";
 
         private string ServerFileVersion = Utils.ConfigHelper.GetAppConfig("ServerFileVersion");
@@ -355,7 +355,7 @@ namespace CheckUpdate
         {
             try
             {
-                string basePath = Path.GetFullPath(Application.StartupPath).TrimEnd('\\') + "\\";
+                string basePath = Path.GetFullPath(Application.StartupPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 string fullPath = Path.GetFullPath(path);
                 return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
             }
