@@ -199,6 +199,10 @@ namespace StepDriver.UserContorl
                         {    //俄语值
                             row["NowVal"] = dt.Rows[0]["EnumNameRu"];
                         }
+                        else
+                        {
+                            row["NowVal"] = dt.Rows[0][Helper.LanguageHelper.lang == "en-US" ? "EnumNameEn" : "EnumName"];
+                        }
                     }
                     else
                     {
@@ -239,6 +243,10 @@ namespace StepDriver.UserContorl
                         if (ConfigUtility.ReadConfig(GlobalStatics.KEY_LanguageCode) == "ru-RU")
                         {    //俄语值
                             row["SetVal"] = dt.Rows[0]["EnumNameRu"];
+                        }
+                        else
+                        {
+                            row["SetVal"] = dt.Rows[0][Helper.LanguageHelper.lang == "en-US" ? "EnumNameEn" : "EnumName"];
                         }
                     }
                     else
@@ -284,6 +292,10 @@ namespace StepDriver.UserContorl
                 // Under other languages the label keeps the text it was given at initialization.
                 label1.Text = string.Format("{0} {1}", funcode, DataTable.Rows[0]["ParaNameRu"]);
             }
+            else
+            {
+                label1.Text = string.Format("{0} {1}", funcode, DataTable.Rows[0][Helper.LanguageHelper.lang == "en-US" ? "ParaNameEn" : "ParaName"]);
+            }
             int cindex = int.Parse(DataTable.Rows[0]["CIndex"].ToString());
             DataTable dt = SQLiteHelper.GetTable(DbPath, IsIOPara ? "IOEnumValue" : "EnumValue", string.Format("CIndex='{0}'",cindex));
             // A number box is used when the parameter has no choice list (CIndex 0) or the list is
@@ -315,6 +327,10 @@ namespace StepDriver.UserContorl
                 if (ConfigUtility.ReadConfig(GlobalStatics.KEY_LanguageCode) == "ru-RU")
                 {    //俄语值
                     comboBox1.DisplayMember = "EnumNameRu";
+                }
+                else
+                {
+                    comboBox1.DisplayMember = Helper.LanguageHelper.lang == "en-US" ? "EnumNameEn" : "EnumName";
                 }
                 // The combo's Text is bound, not its SelectedValue, so SetVal receives the
                 // displayed choice text.
@@ -357,6 +373,9 @@ namespace StepDriver.UserContorl
             resources.ApplyResources(comboBox1, "comboBox1");
             comboBox1.Name = "comboBox1";
             comboBox1.Tag = "2000";
+            // Mono's ComboBox raises no TextChanged when the selection changes, so the bound Text is
+            // written to SetVal here.
+            comboBox1.SelectedIndexChanged += (s, e) => comboBox1.DataBindings["Text"]?.WriteValue();
             // 
             // numericUpDown1
             // 
