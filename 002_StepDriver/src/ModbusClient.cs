@@ -382,7 +382,7 @@ namespace StepDriver
                     maxCIndex = item.cIndex;
                 }
             }
-            for (int i = 0; i < maxCIndex; i++)
+            for (int i = 1; i <= maxCIndex; i++)
             {
                 startItem = 0;
                 itemLen = 15;   //命令长度有限制

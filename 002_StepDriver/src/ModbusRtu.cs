@@ -541,7 +541,7 @@ namespace StepDriver
                     }
                 }
                 //
-                for (int i = 0; i < cIndex; i++)
+                for (int i = 1; i <= cIndex; i++)
                 {
                     j = 0;
                     len = 15;
@@ -1209,6 +1209,46 @@ namespace StepDriver
             byte[] cmd = PackWriteBit(address, value);
             cmdQueue.Enqueue(cmd);
             return true;
+        }
+
+        public override bool StartReadState(int slaveId, ushort address, ushort count)
+        {
+            if (stateQueue.Count > 10)
+            {
+                return false;
+            }
+            stateQueue.Enqueue(PackSlave(slaveId, PackReadInputReg(address, count)));
+            return true;
+        }
+
+        public override bool StartReadPara(int slaveId, ushort address, ushort count)
+        {
+            cmdQueue.Enqueue(PackSlave(slaveId, PackReadHoldReg(address, count)));
+            return true;
+        }
+
+        public override bool StartWriteReg(int slaveId, ushort address, int value)
+        {
+            cmdQueue.Enqueue(PackSlave(slaveId, PackWriteHoldReg(address, value)));
+            return true;
+        }
+
+        public override bool StartWriteBit(int slaveId, ushort address, bool value)
+        {
+            cmdQueue.Enqueue(PackSlave(slaveId, PackWriteBit(address, value)));
+            return true;
+        }
+
+        /// <summary>
+        /// 组包,改从站地址 (the 8-byte frames above, sent to slaveId instead of the connected node)
+        /// </summary>
+        private byte[] PackSlave(int slaveId, byte[] cmd)
+        {
+            cmd[0] = (byte)slaveId;
+            ushort crc = CRC16(cmd, 6);
+            cmd[6] = (byte)(crc & 0xFF);
+            cmd[7] = (byte)(crc >> 8);
+            return cmd;
         }
 
         /// <summary>

@@ -1,0 +1,167 @@
+using StepDriver;
+using StepDriver.Comm;
+using StepDriver.UserContorl;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Drive")]
+    public class DockWizardTests
+    {
+        /// <summary>
+        /// Opens an INPRIME project in the shown main window; connect runs before the wizard opens
+        /// (as the device command does), then the wizard opens as a double-click on its node does.
+        /// </summary>
+        private static DockWizard OpenWizard(MainForm form, Action<ModbusBase> connect)
+        {
+            UiHelper.InstallDrivers();
+            string dir = Path.Combine(UiHelper.NewTempDir(), "Line1");
+            ProjectHelper.CreateProject(dir, new ProjectPara(null, "TCP", "127.0.0.1", "115200"),
+                new List<DeviceInfo> { new DeviceInfo("Axis1", "INPRIME", "1", "1.0") });
+            form.Show();
+            Assert.True(form.LoadProject(Path.Combine(dir, "Line1.stproj")));
+            TreeNode device = ProjectTests.Find<TreeView>(form).Nodes[0].Nodes[0];
+            connect(((NodeInfo)device.Tag).ModbusBase);
+            Application.DoEvents();
+            form.OpenPage(device.Nodes["DockWizard"]);
+            Application.DoEvents();
+            return (DockWizard)ProjectTests.Find<DockPanel>(form).Contents[0];
+        }
+
+        private static T Field<T>(DockWizard page, string name)
+        {
+            return (T)typeof(DockWizard).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        }
+
+        private static void Call(DockWizard page, string method, params object[] args)
+        {
+            typeof(DockWizard).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, args);
+        }
+
+        private static ucParaItem Item(DockWizard page, int findex)
+        {
+            return Field<List<ucParaItem>>(page, "listParaItems").Single(i => i.FIndex == findex);
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 250 && !done(); i++)
+            {
+                Thread.Sleep(20);
+                Application.DoEvents();
+            }
+        }
+
+        private static string T(string key)
+        {
+            return ResourceManagerWrapper.Instance.Get(GlobalStatics.LanguageCode, key);
+        }
+
+        [Fact]
+        public void WizardReadsTheDriveWritesAChangeAndSavesTheChangedList()
+        {
+            Process sim = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriveSim.exe") + "\" --tcp 127.0.0.1:502")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                while (!(sim.StandardOutput.ReadLine() ?? "ready").Contains("ready"))
+                {
+                }
+                using (MainForm form = new MainForm())
+                {
+                    // The upload runs behind DialogProgress, which closes itself when it ends.
+                    DockWizard page = OpenWizard(form, m => Assert.True(m.Connect("127.0.0.1")));
+                    ModbusBase modbus = ((NodeInfo)page.Tag).ModbusBase;
+                    Assert.Equal(new[] { 4, 8, 5, 5, 9 }, Enumerable.Range(1, 5).Select(i => Field<FlowLayoutPanel>(page, "flowLayoutPanel" + i).Controls.Count));
+                    ucParaItem current = Item(page, 2001);
+                    Assert.Equal("P20.01 额定电流(A)", current.Controls[0].Controls.OfType<Label>().Single().Text);
+                    Assert.Equal(30, current.NowVal);
+
+                    // An edit is written with the save command after it: the stand-in then holds it.
+                    List<int> written = new List<int>();
+                    modbus.WriteReg += (slave, address, value) => written.Add(address);
+                    current.DataTable.Rows[0]["SetVal"] = "4.5";
+                    Pump(() => written.Count == 2);
+                    Assert.Equal(new[] { 2001, 10105 }, written);
+                    current.NowVal = 0;
+                    UiHelper.CloseDialogs(() => { Call(page, "StartUploadParaList"); Pump(() => current.NowVal != 0); });
+                    Assert.Equal(45, current.NowVal);
+
+                    // A click on the last step opens the summary, which lists the edit; Save downloads it.
+                    HZH_Controls.Controls.UCStep step = Field<HZH_Controls.Controls.UCStep>(page, "ucStep1");
+                    step.Refresh();
+                    Rectangle last = step.LstCacheRect[5];
+                    Call(page, "ucStep1_MouseDown", step, new MouseEventArgs(MouseButtons.Left, 1, last.X + 5, last.Y + 5, 0));
+                    Assert.Equal(5, step.StepIndex);
+                    BindingSource changed = Field<BindingSource>(page, "bindingSource1");
+                    Assert.Contains(changed.Cast<DataRowView>(), r => r["FunCode"].Equals("P20.01") && r["NowVal"].Equals("4.5"));
+                    bool done = false;
+                    modbus.ProgressComplete += task => done = true;
+                    List<string> texts = UiHelper.CloseDialogs(() => { Call(page, "btnSavePara_Click", null, EventArgs.Empty); Pump(() => done); });
+                    Assert.True(modbus.paraHandleTask.result);
+                    Assert.Contains(T("WindowsMessage.DownloadParamSuccess"), texts);
+
+                    // Offline, an edit only shows the not-connected message.
+                    modbus.Close();
+                    written.Clear();
+                    texts = UiHelper.CloseDialogs(() => current.DataTable.Rows[0]["SetVal"] = "5");
+                    Assert.Equal(new[] { T("WindowsMessage.TipDeviceNotConnect") }, texts);
+                    Assert.Empty(written);
+                }
+            }
+            finally
+            {
+                sim.Kill();
+                sim.WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void UploadReadsOneBlockPerHundredFromTheFirstToTheLastCode()
+        {
+            using (MainForm form = new MainForm())
+            {
+                // Online without a link: the read task is set up and its progress dialog closed.
+                ModbusBase modbus = null;
+                UiHelper.CloseDialogs(() => OpenWizard(form, m => { modbus = m; m.ConnectState = true; }));
+                Assert.Equal(new[] { "1000+4", "1102+5", "1200+1", "2000+8", "2201+2", "3000+2", "3100+2", "4002+12", "6303+1", "7000+1", "7131+15" },
+                    modbus.paraHandleTask.paraList.Select(p => p.funcode + "+" + p.len));
+                Assert.All(modbus.paraHandleTask.paraList, p => Assert.Equal(1, p.slaveId));
+            }
+        }
+
+        [Fact]
+        public void ValuesAreScaledByDotBetweenRegisterAndText()
+        {
+            using (MainForm form = new MainForm())
+            {
+                DockWizard page = OpenWizard(form, m => { });
+                ((NodeInfo)page.Tag).ModbusBase.ConnectState = true;
+                ucParaItem resistance = Item(page, 2002);
+                resistance.NowVal = 345;
+                Assert.Equal("3.45", resistance.DataTable.Rows[0]["NowVal"]);
+                // Digits past Dot are cut off, toward zero.
+                resistance.DataTable.Rows[0]["SetVal"] = "2.559";
+                Assert.Equal(255, resistance.SetVal);
+                Assert.Equal("2.55", resistance.DataTable.Rows[0]["NowVal"]);
+
+                Call(page, "wizardPage6_Initialize", null, null);
+                Call(page, "btnSavePara_Click", null, EventArgs.Empty);
+                ModbusBase.ParaObj download = ((NodeInfo)page.Tag).ModbusBase.paraHandleTask.paraList.Single();
+                Assert.Equal(2002, download.funcode);
+                Assert.Equal(255, download.value);
+            }
+        }
+    }
+}
