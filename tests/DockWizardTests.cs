@@ -134,7 +134,7 @@ namespace Tests
             {
                 // Online without a link: the read task is set up and its progress dialog closed.
                 ModbusBase modbus = null;
-                UiHelper.CloseDialogs(() => OpenWizard(form, m => { modbus = m; m.ConnectState = true; }));
+                UiHelper.CloseDialogs(() => OpenWizard(form, m => { modbus = m; m.ConnectState = true; }), true);
                 Assert.Equal(new[] { "1000+4", "1102+5", "1200+1", "2000+8", "2201+2", "3000+2", "3100+2", "4002+12", "6303+1", "7000+1", "7131+15" },
                     modbus.paraHandleTask.paraList.Select(p => p.funcode + "+" + p.len));
                 Assert.All(modbus.paraHandleTask.paraList, p => Assert.Equal(1, p.slaveId));

@@ -16,17 +16,18 @@ namespace Tests
     public static class UiHelper
     {
         /// <summary>
-        /// Runs the action while a WinForms timer closes every modal dialog it opens; returns the
-        /// texts those dialogs showed.
+        /// Runs the action while a WinForms timer closes every modal dialog it opens (the progress
+        /// dialog, which closes itself at the end of its task, only if asked); returns the texts
+        /// those dialogs showed.
         /// </summary>
-        public static List<string> CloseDialogs(Action action)
+        public static List<string> CloseDialogs(Action action, bool progressToo = false)
         {
             List<string> texts = new List<string>();
             using (Timer timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && (progressToo || !(f is StepDriver.DialogProgress))).ToList())
                     {
                         var field = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                         texts.Add((field?.GetValue(form) as string) ?? form.Text);

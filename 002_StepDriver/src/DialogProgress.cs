@@ -47,12 +47,18 @@ namespace StepDriver
             progressBar.Value = 0;
         }
 
-        protected override void OnLoad(EventArgs e)
+        /// <summary>
+        /// The pages show one dialog again and again, so it follows the link each time it is shown.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
         {
-            base.OnLoad(e);
-            ModbusBase modbus = (ModbusBase)Tag;
-            modbus.ProgressChange += Modbus_ProgressChange;
-            modbus.ProgressComplete += Modbus_ProgressComplete;
+            base.OnVisibleChanged(e);
+            if (Visible)
+            {
+                ModbusBase modbus = (ModbusBase)Tag;
+                modbus.ProgressChange += Modbus_ProgressChange;
+                modbus.ProgressComplete += Modbus_ProgressComplete;
+            }
         }
 
         private void Modbus_ProgressChange(string state, int progress)
