@@ -73,6 +73,29 @@ namespace Tests
         }
 
         [Fact]
+        public void EachPageInTheProgramOpensFromItsNode()
+        {
+            string path = CreateProject("INPRIME", "EP6_Pos", "S200C");
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                Assert.True(form.LoadProject(path));
+                TreeNode project = Find<TreeView>(form).Nodes[0];
+                UiHelper.CloseDialogs(() =>
+                {
+                    form.OpenPage(project.Nodes[0].Nodes["DockWizard"]);
+                    form.OpenPage(project.Nodes[1].Nodes["DockPosControl"]);
+                    form.OpenPage(project.Nodes[1].Nodes["DockIOPara"]);
+                    form.OpenPage(project.Nodes[2].Nodes["DockStackerScope"]);
+                });
+                IDockContent[] pages = Find<DockPanel>(form).Contents.ToArray();
+                Assert.Equal(new[] { typeof(DockWizard), typeof(DockPosControl), typeof(DockIOPara), typeof(DockStackerScope) }, pages.Select(p => p.GetType()));
+                // Each page gets its device's NodeInfo.
+                Assert.Equal(new[] { 0, 1, 1, 2 }.Select(i => project.Nodes[i].Tag), pages.Select(p => ((Form)p).Tag));
+            }
+        }
+
+        [Fact]
         public void SaveAsWritesTheCopyUnderTheNewName()
         {
             string path = CreateProject("EP6_Pos");

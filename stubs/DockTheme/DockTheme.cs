@@ -1,6 +1,7 @@
 // Stand-in for a DockPanelSuite theme package (none is served here). DockPanelSuite 3.1.1 refuses
 // to show content while a panel keeps its built-in default theme, so this theme takes over the
-// default theme's factories, skin and painting services unchanged.
+// default theme's factories, skin and painting services. Mono does not clip a control to its
+// Region, so the auto-hide strip, which spans the whole panel, is kept behind the docked windows.
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace DockTheme
@@ -10,7 +11,7 @@ namespace DockTheme
         public PlainTheme()
         {
             ThemeBase d = new DockPanel().Theme;
-            Extender.AutoHideStripFactory = d.Extender.AutoHideStripFactory;
+            Extender.AutoHideStripFactory = new BackAutoHideStripFactory(d.Extender.AutoHideStripFactory);
             Extender.AutoHideWindowFactory = d.Extender.AutoHideWindowFactory;
             Extender.DockIndicatorFactory = d.Extender.DockIndicatorFactory;
             Extender.DockOutlineFactory = d.Extender.DockOutlineFactory;
@@ -25,6 +26,23 @@ namespace DockTheme
             ColorPalette = d.ColorPalette;
             ImageService = d.ImageService;
             PaintingService = d.PaintingService;
+        }
+
+        private class BackAutoHideStripFactory : DockPanelExtender.IAutoHideStripFactory
+        {
+            private readonly DockPanelExtender.IAutoHideStripFactory factory;
+
+            public BackAutoHideStripFactory(DockPanelExtender.IAutoHideStripFactory factory)
+            {
+                this.factory = factory;
+            }
+
+            public AutoHideStripBase CreateAutoHideStrip(DockPanel panel)
+            {
+                AutoHideStripBase strip = factory.CreateAutoHideStrip(panel);
+                panel.Layout += (s, e) => strip.SendToBack();
+                return strip;
+            }
         }
     }
 }
