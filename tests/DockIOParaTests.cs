@@ -75,7 +75,7 @@ namespace Tests
                 DockIOPara page = Open(() => { ModbusClient link = new ModbusClient(); Assert.True(link.Connect("127.0.0.1")); return link; });
                 ModbusBase modbus = ((NodeInfo)page.Tag).ModbusBase;
                 Assert.True(modbus.paraHandleTask.result);
-                Assert.Equal("0:无功能", Val(page, "P05.00", "NowVal"));
+                Assert.Equal("1:伺服使能", Val(page, "P05.00", "NowVal"));
 
                 var set = new Dictionary<string, string> { ["P05.00"] = "3:正向超程", ["P05.01"] = "7", ["P05.02"] = "12.5", ["P10.00"] = "-1.5", ["P10.01"] = "-1.5" };
                 foreach (var item in set)

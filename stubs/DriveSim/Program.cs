@@ -85,6 +85,11 @@ namespace DriveSim
             new[] { "9600|9600", "19200|19200", "38400|38400", "57600|57600", "115200|115200" },
         };
 
+        // IO board (slave 2): factory values of its parameters (register: raw value), as in the EP6_Pos
+        // driver database; writing 170 to 0x2779 restores them.
+        static readonly Dictionary<int, int> IoFactory = new Dictionary<int, int>
+            { { 500, 1 }, { 501, 2 }, { 502, 20 }, { 503, 20 }, { 600, 1 }, { 601, 0 }, { 1000, 0 }, { 1001, 100 }, { 1002, 0 } };
+
         readonly Dictionary<int, int>[] regs = { null, new Dictionary<int, int>(), new Dictionary<int, int>() };
         long tick;
         public bool Old;
@@ -96,6 +101,15 @@ namespace DriveSim
                 regs[1][p.Address] = p.Def & 0xFFFF;
             }
             regs[2][1411] = 10000;  // IO board: scale of the position panel's bar
+            FactoryReset();
+        }
+
+        void FactoryReset()
+        {
+            foreach (var p in IoFactory)
+            {
+                regs[2][p.Key] = p.Value;
+            }
         }
 
         /// <summary>
@@ -131,6 +145,10 @@ namespace DriveSim
                         break;
                     case 6:
                         regs[slave][address] = value;
+                        if (slave == 2 && address == 0x2779 && value == 170)
+                        {
+                            FactoryReset();
+                        }
                         r.AddRange(f.Skip(2).Take(4));
                         break;
                     case 0x42:
