@@ -2,6 +2,10 @@
 // to show content while a panel keeps its built-in default theme, so this theme takes over the
 // default theme's factories, skin and painting services. Mono does not clip a control to its
 // Region, so the auto-hide strip, which spans the whole panel, is kept behind the docked windows.
+// The default pane strip draws nothing, so document panes get a plain strip of tabs to switch pages.
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace DockTheme
@@ -17,7 +21,7 @@ namespace DockTheme
             Extender.DockOutlineFactory = d.Extender.DockOutlineFactory;
             Extender.DockPaneCaptionFactory = d.Extender.DockPaneCaptionFactory;
             Extender.DockPaneSplitterControlFactory = d.Extender.DockPaneSplitterControlFactory;
-            Extender.DockPaneStripFactory = d.Extender.DockPaneStripFactory;
+            Extender.DockPaneStripFactory = new TabStripFactory();
             Extender.DockWindowFactory = d.Extender.DockWindowFactory;
             Extender.PaneIndicatorFactory = d.Extender.PaneIndicatorFactory;
             Extender.PanelIndicatorFactory = d.Extender.PanelIndicatorFactory;
@@ -42,6 +46,72 @@ namespace DockTheme
                 AutoHideStripBase strip = factory.CreateAutoHideStrip(panel);
                 panel.Layout += (s, e) => strip.SendToBack();
                 return strip;
+            }
+        }
+    
+        private class TabStripFactory : DockPanelExtender.IDockPaneStripFactory
+        {
+            public DockPaneStripBase CreateDockPaneStrip(DockPane pane)
+            {
+                return new TabStrip(pane);
+            }
+        }
+
+        /// <summary>
+        /// One tab per content with its TabText, the active one white; a click on a tab activates it
+        /// (the base class does that through HitTest).
+        /// </summary>
+        private class TabStrip : DockPaneStripBase
+        {
+            private const int TabWidth = 140;
+
+            public TabStrip(DockPane pane) : base(pane)
+            {
+                SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            }
+
+            protected override int MeasureHeight()
+            {
+                return Appearance == DockPane.AppearanceStyle.Document ? 24 : 0;
+            }
+
+            protected override void EnsureTabVisible(IDockContent content)
+            {
+            }
+
+            protected override void OnRefreshChanges()
+            {
+                Invalidate();
+            }
+
+            protected override Rectangle GetTabBounds(Tab tab)
+            {
+                return new Rectangle(Tabs.IndexOf(tab) * TabWidth, 0, TabWidth - 2, Height);
+            }
+
+            protected override int HitTest(Point point)
+            {
+                int index = point.X / TabWidth;
+                return index < Tabs.Count ? index : -1;
+            }
+
+            public override GraphicsPath GetOutline(int index)
+            {
+                GraphicsPath path = new GraphicsPath();
+                path.AddRectangle(RectangleToScreen(new Rectangle(index * TabWidth, 0, TabWidth - 2, Height)));
+                return path;
+            }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                foreach (Tab tab in Tabs)
+                {
+                    Rectangle bounds = GetTabBounds(tab);
+                    e.Graphics.FillRectangle(tab.Content == DockPane.ActiveContent ? Brushes.White : SystemBrushes.Control, bounds);
+                    e.Graphics.DrawRectangle(SystemPens.ControlDark, bounds);
+                    TextRenderer.DrawText(e.Graphics, tab.Content.DockHandler.TabText, Font, bounds, ForeColor,
+                        TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.HorizontalCenter);
+                }
             }
         }
     }
