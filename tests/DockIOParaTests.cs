@@ -64,13 +64,9 @@ namespace Tests
         [Fact]
         public void WrittenValuesAreReadBackFromTheDriveScaledSignedAndNamed()
         {
-            Process sim = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriveSim.exe") + "\" --tcp 127.0.0.1:502")
-                { UseShellExecute = false, RedirectStandardOutput = true });
+            Process sim = UiHelper.StartDrive();
             try
             {
-                while (!(sim.StandardOutput.ReadLine() ?? "ready").Contains("ready"))
-                {
-                }
                 // Opening while online reads at once, behind the progress dialog.
                 DockIOPara page = Open(() => { ModbusClient link = new ModbusClient(); Assert.True(link.Connect("127.0.0.1")); return link; });
                 ModbusBase modbus = ((NodeInfo)page.Tag).ModbusBase;

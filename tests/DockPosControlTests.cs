@@ -26,10 +26,7 @@ namespace Tests
 
         public DockPosControlTests()
         {
-            sim = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriveSim.exe")}\" --tcp 127.0.0.1:502") { UseShellExecute = false, RedirectStandardOutput = true });
-            while (!sim.StandardOutput.ReadLine().Contains("ready"))
-            {
-            }
+            sim = UiHelper.StartDrive();
         }
 
         public void Dispose()

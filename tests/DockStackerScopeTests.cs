@@ -42,13 +42,9 @@ namespace Tests
         [Fact]
         public void StartRecordsTheDriveAndASavedRecordingOpensAgain()
         {
-            Process sim = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriveSim.exe") + "\" --tcp 127.0.0.1:502")
-                { UseShellExecute = false, RedirectStandardOutput = true });
+            Process sim = UiHelper.StartDrive();
             try
             {
-                while (!(sim.StandardOutput.ReadLine() ?? "ready").Contains("ready"))
-                {
-                }
                 using (MainForm form = new MainForm())
                 {
                     DockStackerScope page = OpenScope(form);

@@ -71,13 +71,9 @@ namespace Tests
         [Fact]
         public void WizardReadsTheDriveWritesAChangeAndSavesTheChangedList()
         {
-            Process sim = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriveSim.exe") + "\" --tcp 127.0.0.1:502")
-                { UseShellExecute = false, RedirectStandardOutput = true });
+            Process sim = UiHelper.StartDrive();
             try
             {
-                while (!(sim.StandardOutput.ReadLine() ?? "ready").Contains("ready"))
-                {
-                }
                 using (MainForm form = new MainForm())
                 {
                     // The upload runs behind DialogProgress, which closes itself when it ends.

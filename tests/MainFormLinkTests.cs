@@ -32,13 +32,9 @@ namespace Tests
             ProjectHelper.CreateProject(dir, new ProjectPara(null, "TCP", "127.0.0.1", "115200"),
                 new System.Collections.Generic.List<DeviceInfo> { new DeviceInfo("Axis1", "EP6_Pos", "1", "1.0") });
             string db = Path.Combine(dir, "Devices", "Axis1", "database.db");
-            Process sim = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriveSim.exe") + "\" --tcp 127.0.0.1:502")
-                { UseShellExecute = false, RedirectStandardOutput = true });
+            Process sim = UiHelper.StartDrive();
             try
             {
-                while (!(sim.StandardOutput.ReadLine() ?? "ready").Contains("ready"))
-                {
-                }
                 using (MainForm form = new MainForm())
                 {
                     form.Show();

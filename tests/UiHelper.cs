@@ -55,6 +55,20 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Starts the drive stand-in on 127.0.0.1:502 and waits until it answers.
+        /// </summary>
+        public static System.Diagnostics.Process StartDrive()
+        {
+            System.Diagnostics.Process sim = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DriveSim.exe") + "\" --tcp 127.0.0.1:502")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            while (!(sim.StandardOutput.ReadLine() ?? "ready").Contains("ready"))
+            {
+            }
+            return sim;
+        }
+
         public static string NewTempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "stepdriver-tests", Guid.NewGuid().ToString("N"));
