@@ -136,7 +136,7 @@ namespace CheckUpdate
                 downloadLog.Visible = false;
                 downloadProgress.Visible = false;
                 MessageBox.Show("所有任务完成");
-                var exePath = Application.StartupPath + @"\StepDriver.exe";
+                var exePath = Path.Combine(Application.StartupPath, "StepDriver.exe");
                 var result = this.StartProcess(exePath);
                 if (result)
                 {
