@@ -127,10 +127,11 @@ namespace Tests
             Row(page, "P05.01")["SetVal"] = "abc";
             Row(page, "P05.02")["SetVal"] = "12.59";
             Row(page, "P10.00")["SetVal"] = "-1.559";
+            Row(page, "P10.01")["SetVal"] = "1.15";
             ModbusBase modbus = ((NodeInfo)page.Tag).ModbusBase;
             UiHelper.CloseDialogs(() => Click(page, "btnDownload"));
             Assert.True(modbus.paraHandleTask.isWritePara);
-            Assert.Equal(new[] { (500, 3), (502, 125), (1000, -155) }, modbus.paraHandleTask.paraList.Select(p => (p.funcode, p.value)));
+            Assert.Equal(new[] { (500, 3), (502, 125), (1000, -155), (1001, 115) }, modbus.paraHandleTask.paraList.Select(p => (p.funcode, p.value)));
         }
 
         [Fact]
@@ -165,6 +166,31 @@ namespace Tests
             File.WriteAllLines(file, new[] { "P05.02;3.5" });
             import();
             Assert.Equal(T("WindowsMessage.TipParamFormatErr"), texts.Last());
+        }
+
+        [Fact]
+        public void ExportWritesTheTableIntoTheProjectsParamFolder()
+        {
+            DockIOPara page = Open(() => new ModbusBase());
+            // An Explorer.exe on the PATH that keeps its argument.
+            string bin = UiHelper.NewTempDir();
+            File.WriteAllText(Path.Combine(bin, "Explorer.exe"), "#!/bin/sh\nprintf '%s' \"$1\" > \"$0.args\"\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "Explorer.exe")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+
+            // The save dialog takes its proposed name, and the folder is opened.
+            List<string> texts = Answer(() => Click(page, "btnExport"), form => (form.AcceptButton as Button)?.PerformClick());
+            Assert.Equal(new[] { T("WindowsMessage.TipExportSuccessAndOpen") }, texts);
+            string folder = Path.Combine(Path.GetDirectoryName(((NodeInfo)page.Tag).ProjectPara.Path), "Param");
+            string file = Field<SaveFileDialog>(page, "saveFileDialog1").FileName;
+            Assert.Equal(folder, Path.GetDirectoryName(file));
+            Assert.Equal("功能码,参数名称,参数值", File.ReadAllLines(file)[0]);
+            string args = Path.Combine(bin, "Explorer.exe.args");
+            for (int i = 0; i < 100 && !File.Exists(args); i++)
+            {
+                Thread.Sleep(20);
+            }
+            Assert.Equal("/select," + file, File.ReadAllText(args));
         }
 
         /// <summary>

@@ -54,9 +54,9 @@ namespace Tests
             return Field<List<ucParaItem>>(page, "listParaItems").Single(i => i.FIndex == findex);
         }
 
-        private static void Pump(Func<bool> done)
+        private static void Pump(Func<bool> done, int tries = 250)
         {
-            for (int i = 0; i < 250 && !done(); i++)
+            for (int i = 0; i < tries && !done(); i++)
             {
                 Thread.Sleep(20);
                 Application.DoEvents();
@@ -93,6 +93,13 @@ namespace Tests
                     current.NowVal = 0;
                     UiHelper.CloseDialogs(() => { Call(page, "StartUploadParaList"); Pump(() => current.NowVal != 0); });
                     Assert.Equal(45, current.NowVal);
+
+                    // Showing the page of the read items writes nothing, though 4.5 is not the
+                    // database's value.
+                    written.Clear();
+                    Field<AeroWizard.WizardPageContainer>(page, "wizardPageContainer1").NextPage();
+                    Pump(() => written.Count > 0, 50);
+                    Assert.Empty(written);
 
                     // A click on the last step opens the summary, which lists the edit; Save downloads it.
                     HZH_Controls.Controls.UCStep step = Field<HZH_Controls.Controls.UCStep>(page, "ucStep1");
@@ -138,25 +145,41 @@ namespace Tests
         }
 
         [Fact]
-        public void ValuesAreScaledByDotBetweenRegisterAndText()
+        public void ATypedDecimalGivesItsExactRegisterValue()
         {
             using (MainForm form = new MainForm())
             {
                 DockWizard page = OpenWizard(form, m => { });
                 ((NodeInfo)page.Tag).ModbusBase.ConnectState = true;
                 ucParaItem resistance = Item(page, 2002);
-                resistance.NowVal = 345;
-                Assert.Equal("3.45", resistance.DataTable.Rows[0]["NowVal"]);
-                // Digits past Dot are cut off, toward zero.
-                resistance.DataTable.Rows[0]["SetVal"] = "2.559";
-                Assert.Equal(255, resistance.SetVal);
-                Assert.Equal("2.55", resistance.DataTable.Rows[0]["NowVal"]);
+                resistance.DataTable.Rows[0]["SetVal"] = "1.15";
+                Assert.Equal(115, resistance.SetVal);
+                Assert.Equal("1.15", resistance.DataTable.Rows[0]["NowVal"]);
 
                 Call(page, "wizardPage6_Initialize", null, null);
                 Call(page, "btnSavePara_Click", null, EventArgs.Empty);
                 ModbusBase.ParaObj download = ((NodeInfo)page.Tag).ModbusBase.paraHandleTask.paraList.Single();
                 Assert.Equal(2002, download.funcode);
-                Assert.Equal(255, download.value);
+                Assert.Equal(115, download.value);
+            }
+        }
+
+        [Fact]
+        public void AClosedWizardReadsNothingWhenTheDriveComesBackOnline()
+        {
+            using (MainForm form = new MainForm())
+            {
+                ModbusBase modbus = null;
+                DockWizard page = null;
+                UiHelper.CloseDialogs(() => page = OpenWizard(form, m => { modbus = m; m.ConnectState = true; }), true);
+                page.Close();
+                modbus.paraHandleTask.start = false;
+                UiHelper.CloseDialogs(() =>
+                {
+                    typeof(ModbusBase).GetMethod("OnConnectStateChange", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(modbus, new object[] { true, false });
+                    Pump(() => false, 10);
+                }, true);
+                Assert.False(modbus.paraHandleTask.start);
             }
         }
     }

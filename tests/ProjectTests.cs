@@ -92,6 +92,15 @@ namespace Tests
                 Assert.Equal(new[] { typeof(DockWizard), typeof(DockPosControl), typeof(DockIOPara), typeof(DockStackerScope) }, pages.Select(p => p.GetType()));
                 // Each page gets its device's NodeInfo.
                 Assert.Equal(new[] { 0, 1, 1, 2 }.Select(i => project.Nodes[i].Tag), pages.Select(p => ((Form)p).Tag));
+
+                // An open page is shown again, not opened twice; a closed one opens anew.
+                form.OpenPage(project.Nodes[0].Nodes["DockWizard"]);
+                Assert.Equal(pages, Find<DockPanel>(form).Contents);
+                Assert.Same(pages[0], pages[0].DockHandler.Pane.ActiveContent);
+                ((Form)pages[2]).Close();
+                UiHelper.CloseDialogs(() => form.OpenPage(project.Nodes[1].Nodes["DockIOPara"]));
+                Assert.Equal(4, Find<DockPanel>(form).Contents.Count);
+                Assert.DoesNotContain(pages[2], Find<DockPanel>(form).Contents);
             }
         }
 

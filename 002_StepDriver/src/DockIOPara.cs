@@ -436,12 +436,12 @@ namespace StepDriver
             string strToday = DateTime.Now.ToString("yyyyMMdd");
             // Exports go to a Param folder next to the project file. The default name is the
             // current time to the second, as yyyyMMddHHmmss.
-            if (!Directory.Exists(Path.GetDirectoryName(projectPara.Path) + "\\Param"))
+            if (!Directory.Exists(Path.Combine(Path.GetDirectoryName(projectPara.Path), "Param")))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(projectPara.Path) + "\\Param");
+                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(projectPara.Path), "Param"));
             }
 
-            saveFileDialog1.InitialDirectory = Path.GetDirectoryName(projectPara.Path) + "\\Param";
+            saveFileDialog1.InitialDirectory = Path.Combine(Path.GetDirectoryName(projectPara.Path), "Param");
             saveFileDialog1.FileName = DateTime.Now.ToString("yyyyMMddHHmmss");
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -680,9 +680,10 @@ namespace StepDriver
                         int dot = int.Parse(drParam["Dot"].ToString());     //获取小数点位数
                         int funcode = int.Parse(drParam["FIndex"].ToString());     //获取功能码
 
-                        // This is the inverse of the read scaling: 12.5 with Dot 1 sends 125. The
-                        // int cast truncates toward zero, so any digits beyond Dot are dropped.
-                        int value = (int)(setValue * Math.Pow(10, dot));
+                        // This is the inverse of the read scaling: 12.5 with Dot 1 sends 125, and
+                        // decimal arithmetic keeps 1.15 with Dot 2 at exactly 115. The int cast
+                        // truncates toward zero, so any digits beyond Dot are dropped.
+                        int value = (int)((decimal)setValue * (decimal)Math.Pow(10, dot));
 
                         // Writes go one index per entry, unlike the blocks used for reading.
                         paraList.Add(new ModbusBase.ParaObj() { slaveId = 2, funcode = funcode, value = value });

@@ -143,6 +143,8 @@ namespace StepDriver
 
         private void DockSetting_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // A closed page no longer reads the drive when it comes back online.
+            modbusBase.ConnectStateChange -= ModbusBase_ConnectStateChange;
         }
 
         private void ModbusClient_ProgressComplete(object task)
@@ -367,10 +369,10 @@ namespace StepDriver
                     {
                         int dot = int.Parse(para["Dot"].ToString());
                         int funcCode = int.Parse(para["FIndex"].ToString());
-                        // The value is scaled to an integer by 10^Dot, and the cast truncates
-                        // toward zero. For example, "12.5" with Dot 1 gives 125, and "-1.25" with
-                        // Dot 1 gives -12.
-                        int removeDot = (int)(value * Math.Pow(10, dot));
+                        // The value is scaled to an integer by 10^Dot in decimal arithmetic, and
+                        // the cast truncates toward zero. For example, "12.5" with Dot 1 gives 125,
+                        // "1.15" with Dot 2 gives 115, and "-1.25" with Dot 1 gives -12.
+                        int removeDot = (int)((decimal)value * (decimal)Math.Pow(10, dot));
                         paraList.Add(new ModbusBase.ParaObj() { funcode = funcCode, value = removeDot });
                     }
                 }

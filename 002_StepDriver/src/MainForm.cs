@@ -2,6 +2,7 @@ using StepDriver.Comm;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
@@ -219,7 +220,14 @@ namespace StepDriver
             {
                 return;
             }
-            Docking.DockDocument page = (Docking.DockDocument)Activator.CreateInstance(pageType);
+            // A node's page is opened once: while it is open, the double-click shows it again.
+            Docking.DockDocument page = dockPanel.Contents.OfType<Docking.DockDocument>().FirstOrDefault(c => c.GetType() == pageType && c.Tag == node.Tag);
+            if (page != null)
+            {
+                page.Activate();
+                return;
+            }
+            page = (Docking.DockDocument)Activator.CreateInstance(pageType);
             page.Tag = node.Tag;
             page.Show(dockPanel);
         }

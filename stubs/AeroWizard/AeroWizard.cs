@@ -19,9 +19,7 @@ namespace AeroWizard
         public bool AllowBack { get; set; } = true;
         public bool IsFinishPage { get; set; }
         public event EventHandler<WizardPageInitEventArgs> Initialize;
-        public event EventHandler<WizardPageConfirmEventArgs> Commit;
         internal void OnInitialize() => Initialize?.Invoke(this, new WizardPageInitEventArgs());
-        internal void OnCommit() => Commit?.Invoke(this, new WizardPageConfirmEventArgs());
     }
 
     public class WizardPageContainer : Panel, ISupportInitialize
@@ -67,13 +65,13 @@ namespace AeroWizard
             }
         }
 
-        /// <summary>Goes to the given page (or the one after the current), keeping the current one for Back.</summary>
+        /// <summary>Goes to the given page (or the one after the current), keeping the current one for Back.
+        /// Pages have no commit step here, so skipCommit changes nothing.</summary>
         public void NextPage(WizardPage page = null, bool skipCommit = false)
         {
             int index = Pages.IndexOf(selectedPage);
             page = page ?? (index + 1 < Pages.Count ? Pages[index + 1] : null);
             if (page == null || page == selectedPage) return;
-            if (!skipCommit) selectedPage?.OnCommit();
             if (selectedPage != null) history.Push(selectedPage);
             SelectedPage = page;
         }
@@ -92,7 +90,6 @@ namespace AeroWizard
                 NextPage();
                 return;
             }
-            selectedPage.OnCommit();
             Finished?.Invoke(this, EventArgs.Empty);
         }
 

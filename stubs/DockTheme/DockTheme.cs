@@ -59,7 +59,7 @@ namespace DockTheme
 
         /// <summary>
         /// One tab per content with its TabText, the active one white; a click on a tab activates it
-        /// (the base class does that through HitTest).
+        /// (the base class does that through HitTest), a middle click closes it.
         /// </summary>
         private class TabStrip : DockPaneStripBase
         {
@@ -93,6 +93,28 @@ namespace DockTheme
             {
                 int index = point.X / TabWidth;
                 return index < Tabs.Count ? index : -1;
+            }
+
+            /// <summary>
+            /// A middle click closes its tab on the release: closed on the press (as the base class
+            /// does), the strip is gone before Mono sees the release, and menu items stop answering.
+            /// </summary>
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                if (e.Button != MouseButtons.Middle)
+                {
+                    base.OnMouseDown(e);
+                }
+            }
+
+            protected override void OnMouseUp(MouseEventArgs e)
+            {
+                base.OnMouseUp(e);
+                int index = HitTest(e.Location);
+                if (e.Button == MouseButtons.Middle && index != -1)
+                {
+                    TryCloseTab(index);
+                }
             }
 
             public override GraphicsPath GetOutline(int index)

@@ -79,8 +79,9 @@ namespace StepDriver.UserContorl
                     {
                         int dot = int.Parse(row["Dot"].ToString());
                         // Scales the decimal back to an integer by 10^Dot, e.g. "1.25" with Dot 2
-                        // gives 125; the cast truncates any further digits.
-                        int nowval = (int)(val * Math.Pow(10, dot));
+                        // gives 125. Decimal arithmetic keeps "1.15" at exactly 115; the cast
+                        // truncates any further digits.
+                        int nowval = (int)((decimal)val * (decimal)Math.Pow(10, dot));
                         _SetVal = nowval;
                     }
                 }
@@ -100,7 +101,7 @@ namespace StepDriver.UserContorl
                     if (double.TryParse(arr[0], out val))
                     {
                         int dot = int.Parse(row["Dot"].ToString());
-                        int nowval = (int)(val * Math.Pow(10, dot));
+                        int nowval = (int)((decimal)val * (decimal)Math.Pow(10, dot));
                         _NowVal = nowval;
                     }
                 }
@@ -119,6 +120,10 @@ namespace StepDriver.UserContorl
             {
                 return;
             }
+            // A replaced table keeps its handler otherwise, and Mono's stale bindings still write
+            // into it when the control is shown, which raised ValueChanged without an edit.
+            if (DataTable != null)
+                DataTable.ColumnChanged -= DataTable_ColumnChanged;
             if (IsIOPara)
                 DataTable = SQLiteHelper.GetTable(DbPath, "IOParam", string.Format("FIndex={0}", FIndex));
             else
@@ -190,8 +195,8 @@ namespace StepDriver.UserContorl
                 if (cindex > 0)
                 {
                     int val = value;
-                    // Looks up a named choice for this integer. A single match changes the row
-                    // only under ru-RU; otherwise the raw integer is stored.
+                    // Looks up a named choice for this integer. A single match stores its name in
+                    // the UI language; otherwise the raw integer is stored.
                     DataTable dt = SQLiteHelper.GetTable(DbPath,IsIOPara?"IOEnumValue": "EnumValue", string.Format("CIndex = {0} and EnumValue = {1}", cindex, val));
                     if (dt.Rows.Count==1)
                     {
@@ -289,7 +294,7 @@ namespace StepDriver.UserContorl
 
             if (ConfigUtility.ReadConfig(GlobalStatics.KEY_LanguageCode) == "ru-RU")
             {    //俄语值
-                // Under other languages the label keeps the text it was given at initialization.
+                // Other languages take the Chinese or English name in the branch below.
                 label1.Text = string.Format("{0} {1}", funcode, DataTable.Rows[0]["ParaNameRu"]);
             }
             else
