@@ -12,8 +12,8 @@ namespace Tests
 {
     /// <summary>
     /// VersionComparison against the update-server stand-in. It takes Application.StartupPath as the install
-    /// folder, so it runs in a small program (Probe.exe) compiled into a temporary install folder; no
-    /// StepDriver.exe there, so no MessageBox.
+    /// folder, so it runs in a small program (Probe.exe) compiled into a temporary install folder; a timer
+    /// there closes the MessageBox that a StepDriver.exe in that folder brings.
     /// </summary>
     public class CheckUpdateTests : IDisposable
     {
@@ -22,6 +22,9 @@ class Probe
 {
     static void Main()
     {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) => { foreach (System.Windows.Forms.Form f in new System.Collections.ArrayList(System.Windows.Forms.Application.OpenForms)) f.Close(); };
+        timer.Start();
         CheckUpdate.GetConfig.StartGetConfig();
         CheckUpdate.VersionComparison.Instance.StartComparison((added, cover, delete) =>
         {
@@ -61,7 +64,7 @@ class Probe
                     $"<add key=\"ServerFileList\" value=\"{baseUrl}FileList.json\" /><add key=\"ServerFileVersion\" value=\"{baseUrl}files\" />" +
                     "</appSettings></configuration>");
                 string bin = AppDomain.CurrentDomain.BaseDirectory;
-                var parameters = new CompilerParameters(new[] { Path.Combine(bin, "CheckUpdate.exe"), Path.Combine(bin, "Utils.dll") }, Path.Combine(Install, "Probe.exe")) { GenerateExecutable = true };
+                var parameters = new CompilerParameters(new[] { Path.Combine(bin, "CheckUpdate.exe"), Path.Combine(bin, "Utils.dll"), "System.dll", "System.Windows.Forms.dll" }, Path.Combine(Install, "Probe.exe")) { GenerateExecutable = true };
                 Assert.Empty(new CSharpCodeProvider().CompileAssemblyFromSource(parameters, ProbeSource).Errors);
 
                 var start = new ProcessStartInfo("mono", "Probe.exe") { WorkingDirectory = Install, UseShellExecute = false, RedirectStandardError = true };
@@ -99,6 +102,29 @@ class Probe
                 $"Delete {Install}/old.txt",
             }, Compare());
             Assert.True(Directory.Exists(Path.Combine(Install, "Plugins")));
+        }
+
+        [Fact]
+        public void AnInstallAtTheServersVersionIsLeftAsItIs()
+        {
+            var parameters = new CompilerParameters(new string[0], Path.Combine(Install, "StepDriver.exe")) { GenerateExecutable = true };
+            Assert.Empty(new CSharpCodeProvider().CompileAssemblyFromSource(parameters,
+                "[assembly: System.Reflection.AssemblyFileVersion(\"1.1.0.0\")] class P { static void Main() { } }").Errors);
+            Write(Install, "Old/a.txt", "a");
+            Write(Server, "b.txt", "b");
+
+            Assert.Empty(Compare());
+            Assert.True(File.Exists(Path.Combine(Install, "Old", "a.txt")));
+        }
+
+        [Fact]
+        public void WithoutAFileListAddressTheUpdaterSaysItCannotReachTheServer()
+        {
+            // The test host's settings name no ServerFileList.
+            using (var form = new CheckUpdate.OnlineUpdate())
+            {
+                Assert.Equal(new[] { "无法连接到服务器获取数据" }, UiHelper.CloseDialogs(form.Show));
+            }
         }
 
         [Theory]

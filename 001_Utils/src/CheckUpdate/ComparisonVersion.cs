@@ -211,7 +211,9 @@ namespace CheckUpdate
                 for (int j = 0; j < LocalFileList.DirectoryList.Count; j++)
                 {
                     string DeletePath = string.Format("{0}\\{1}", Application.StartupPath, LocalFileList.DirectoryList[j]);
-                    Directory.Delete(DeletePath, true);
+                    // A subfolder is already gone with its parent, removed earlier in this loop.
+                    if (Directory.Exists(DeletePath))
+                        Directory.Delete(DeletePath, true);
                     Console.WriteLine(string.Format("[ComparisonVersion]删除文件夹：{0}", DeletePath));
                 }
             }
@@ -233,7 +235,8 @@ namespace CheckUpdate
                     if (!isExistence)
                     {
                         string PathPath = string.Format("{0}\\{1}", Application.StartupPath, localDirectory);
-                        Directory.Delete(PathPath, true);
+                        if (Directory.Exists(PathPath))
+                            Directory.Delete(PathPath, true);
                         Console.WriteLine(string.Format("[ComparisonVersion]删除文件夹：{0}", PathPath));
                     }
                 }
@@ -323,14 +326,14 @@ namespace CheckUpdate
                 if ((fileSystem.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     //目录删除工作路径，如：D:\\MyGo\\Project
-                    string v = fileSystem.FullName.Replace(LocalitySoftwarePath, "");
+                    string v = fileSystem.FullName.Replace(LocalitySoftwarePath, "").Replace(Path.DirectorySeparatorChar, '/');
                     DirectorysList.Add(v);
                     GetDirectoryFileList(fileSystem.FullName);
                 }
                 else
                 {
                     //文件删除工作路径，如：D:\\MyGo\\Project
-                    string v = fileSystem.FullName.Replace(LocalitySoftwarePath, "");
+                    string v = fileSystem.FullName.Replace(LocalitySoftwarePath, "").Replace(Path.DirectorySeparatorChar, '/');
                     bool flag = false;
                     //黑名单过滤
                     if (LocalFileBlacklist.Count > 0)

@@ -48,6 +48,11 @@ namespace CheckUpdate
             downloadProgress.Visible = false;
             GetConfig.StartGetConfig();
             ServerFileList = JsonConvert.DeserializeObject<UpdateFile>(GetConfig.ServerFileListJson);
+            if (ServerFileList == null)
+            {
+                MessageBox.Show("无法连接到服务器获取数据");
+                return;
+            }
 
             this.version = new Version(ServerFileList.Version);
             this.updateInformation = ServerFileList.VersionInfoDict[version.ToString()];
@@ -56,7 +61,15 @@ namespace CheckUpdate
 
             Task.Run(() =>
             {
-                VersionComparison.Instance.StartComparison(StartDown);
+                try
+                {
+                    VersionComparison.Instance.StartComparison(StartDown);
+                }
+                catch (Exception ex)
+                {
+                    //下载或文件处理失败：不启动程序，告知用户
+                    MessageBox.Show("更新失败：" + ex.Message);
+                }
             });
         }
         /// <summary>

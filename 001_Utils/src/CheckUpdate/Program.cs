@@ -24,8 +24,15 @@ namespace CheckUpdate
         {
             if (!string.IsNullOrEmpty(ConfigURL))
             {
-                string ServerData = Utils.HttpRestClient.Get(ConfigURL);
-                ServerFileListJson = ServerData;
+                try
+                {
+                    string ServerData = Utils.HttpRestClient.Get(ConfigURL);
+                    ServerFileListJson = ServerData;
+                }
+                catch (System.Net.WebException)
+                {
+                    //服务器无法连接：列表保持为空
+                }
             }
 
         }    

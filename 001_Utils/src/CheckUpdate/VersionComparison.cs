@@ -104,6 +104,7 @@ namespace CheckUpdate
                 {
                     MessageBox.Show("您已是最新版本！", " ", MessageBoxButtons.OK);
                     Application.Exit();
+                    return;
 
                 }
             }
@@ -380,7 +381,8 @@ namespace CheckUpdate
                 if ((item.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
 
-                    string directoryItem = item.FullName.Replace(LocalitySoftwarePath, "");
+                    // The server list separates folders with '/', so local paths use it too.
+                    string directoryItem = item.FullName.Replace(LocalitySoftwarePath, "").Replace(Path.DirectorySeparatorChar, '/');
 
                     Console.WriteLine(directoryItem);
 
@@ -392,7 +394,7 @@ namespace CheckUpdate
                 else
                 {
                     /*存储文件名*/
-                    string fileName = item.FullName.Replace(LocalitySoftwarePath, "");
+                    string fileName = item.FullName.Replace(LocalitySoftwarePath, "").Replace(Path.DirectorySeparatorChar, '/');
                     bool isHold = false;
 
                     /*不添加到文件列表*/

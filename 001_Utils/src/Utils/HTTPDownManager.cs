@@ -28,17 +28,17 @@ namespace Utils
                 //创建http请求对象
                 HttpWebRequest mywr = (HttpWebRequest)WebRequest.Create(URL);
                 //创建应对象，通过请求对象使用GetResponse方法获取
-                HttpWebResponse response = (HttpWebResponse)mywr.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)mywr.GetResponse();
 
-                //响应数据的长度
+                //响应数据的长度，分块传输时未知（-1）
                 long totalBytes = response.ContentLength;
                 //下载数据的大小
                 long totalDownloadedByte = 0;
 
                 //创建响应流对象Stream
-                Stream responseStream = response.GetResponseStream();
+                using Stream responseStream = response.GetResponseStream();
                 //创建本地的文件对象
-                Stream streamRecv = new FileStream(savePath, FileMode.Create);
+                using Stream streamRecv = new FileStream(savePath, FileMode.Create);
                 byte[] bytes = new byte[1024];
                 //conStream.Read返回字节数（一次返回1024字节内容），没返回长度为0
                 int osize = responseStream.Read(bytes, 0, bytes.Length);
@@ -50,22 +50,27 @@ namespace Utils
                     streamRecv.Write(bytes, 0, osize);
                     //继续读数据
                     osize = responseStream.Read(bytes, 0, bytes.Length);
-                    number = ((float)totalDownloadedByte / (float)totalBytes) * 100;
-                    downAction.Invoke(filename, GetSize(totalBytes), (int)number);
+                    number = totalBytes > 0 ? ((float)totalDownloadedByte / (float)totalBytes) * 100 : 0;
+                    downAction?.Invoke(filename, GetSize(totalBytes > 0 ? totalBytes : totalDownloadedByte), (int)number);
                 }
-
-                downEndAction?.Invoke(filename);
 
                 //关闭数据流
                 streamRecv.Close();
                 //关闭响应流
                 responseStream.Close();
 
+                //文件已写完并关闭后再通知
+                downEndAction?.Invoke(filename);
 
             }
             catch (Exception)
             {
-
+                //下载失败：删除不完整的文件，并告知调用方
+                if (File.Exists(savePath))
+                {
+                    File.Delete(savePath);
+                }
+                throw;
             }
 
 
