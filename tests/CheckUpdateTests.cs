@@ -53,7 +53,7 @@ class Probe
             File.WriteAllText(file, text);
         }
 
-        /// <summary>Serves Server, runs the comparison in Install; its lists, sorted, with "/" and "files" for the base address.</summary>
+        /// <summary>Serves Server, runs the comparison in Install; its lists (no other output), sorted, with "/" and "files" for the base address.</summary>
         private string[] Compare()
         {
             TcpListener listener = UpdateServer.Program.Start(Server, "1.1.0.0", "新版本。", 0);
@@ -73,7 +73,8 @@ class Probe
                 {
                     string output = probe.StandardError.ReadToEnd();
                     probe.WaitForExit();
-                    return output.Replace(baseUrl, "").Replace('\\', '/').Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(l => l).ToArray();
+                    return output.Replace(baseUrl, "").Replace('\\', '/').Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
+                        .Where(l => l.StartsWith("Added ") || l.StartsWith("Cover ") || l.StartsWith("Delete ")).OrderBy(l => l).ToArray();
                 }
             }
             finally

@@ -159,6 +159,33 @@ namespace Tests
             Until(() => Get<NumericUpDown>("numCurrPosition").Value == -2);
         }
 
+        [Fact]
+        public void ATargetOutOfRangeLeavesTheTargetsWritable()
+        {
+            Board(6, 9100, 1);
+            Open();
+            Until(() => !Get<Button>("btnActive").Enabled);
+            // 0x7FFF:0xFFFF is past the first target's ±100000000.
+            MethodInfo read = typeof(DockPosControl).GetMethod("I_ReadReg", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Throws<TargetInvocationException>(() => read.Invoke(page, new object[] { 2, 3, 10000, new ushort[] { 0, 0x7FFF, 0xFFFF, 1, 2, 3, 4, 5 } }));
+            Get<NumericUpDown>("numericUpDown3").Value = 300;
+            Until(() => Board(3, 10004, 1)[0] == 300);
+        }
+
+        [Fact]
+        public void AClosedPanelNoLongerFollowsTheWorkState()
+        {
+            Open();
+            Button active = Get<Button>("btnActive");
+            Until(() => active.Enabled);
+            bool written = false;
+            link.WriteReg += (slave, address, value) => written |= address == 9100;
+            page.Close();
+            link.StartWriteReg(2, 9100, 1);
+            Until(() => written);
+            Assert.True(active.Enabled);
+        }
+
         [Theory]
         [InlineData(32767, 32767)]
         [InlineData(32768, -32768)]

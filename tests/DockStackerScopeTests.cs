@@ -89,13 +89,16 @@ namespace Tests
             using (MainForm form = new MainForm())
             {
                 DockStackerScope page = OpenScope(form);
-                ((NodeInfo)page.Tag).ModbusBase.scopeTask.channelDef = new[] { 1, 2, 5, 0, 0, 0, 0, 0 };
+                ((NodeInfo)page.Tag).ModbusBase.scopeTask.channelDef = new[] { 1, 2, 3, 5, 13, 0, 0, 0 };
                 // Samples: low 0xFFFF with high 0, then low 0 with high -1; channel 5 is 16-bit fixed point.
-                Call(page, "ModbusClient_ReadStackScope", 3, 2, new short[,] { { -1, 0 }, { 0, -1 }, { 4096, -8192 } });
+                // SrefL (3) is followed by channel 5 and ObjPosL (13) by no channel: neither has a high word.
+                Call(page, "ModbusClient_ReadStackScope", 5, 2, new short[,] { { -1, 0 }, { 0, -1 }, { -1, 5 }, { 4096, -8192 }, { 7, -1 } });
                 WaveformGraph graph = Field<WaveformGraph>(page, "waveformGraph1");
                 Assert.Equal(new double[] { 65535, -65536 }, ((XYPlot)graph.Plots[0]).GetYData());
                 Assert.Equal(new double[] { 0, 0 }, ((XYPlot)graph.Plots[1]).GetYData());
-                Assert.Equal(new double[] { 0.5, -1 }, ((XYPlot)graph.Plots[2]).GetYData());
+                Assert.Equal(new double[] { 65535, 5 }, ((XYPlot)graph.Plots[2]).GetYData());
+                Assert.Equal(new double[] { 0.5, -1 }, ((XYPlot)graph.Plots[3]).GetYData());
+                Assert.Equal(new double[] { 7, 65535 }, ((XYPlot)graph.Plots[4]).GetYData());
             }
         }
 

@@ -137,10 +137,22 @@ namespace Tests
             {
                 // Online without a link: the read task is set up and its progress dialog closed.
                 ModbusBase modbus = null;
-                UiHelper.CloseDialogs(() => OpenWizard(form, m => { modbus = m; m.ConnectState = true; }), true);
+                DockWizard page = null;
+                UiHelper.CloseDialogs(() => page = OpenWizard(form, m => { modbus = m; m.ConnectState = true; }), true);
                 Assert.Equal(new[] { "1000+4", "1102+5", "1200+1", "2000+8", "2201+2", "3000+2", "3100+2", "4002+12", "6303+1", "7000+1", "7131+15" },
                     modbus.paraHandleTask.paraList.Select(p => p.funcode + "+" + p.len));
                 Assert.All(modbus.paraHandleTask.paraList, p => Assert.Equal(1, p.slaveId));
+
+                // An IO parameter item is read from the IO board (slave 2), in a block of its own.
+                Item(page, 2001).IsIOPara = true;
+                UiHelper.CloseDialogs(() => Call(page, "StartUploadParaList"), true);
+                Assert.Equal("2001+1", modbus.paraHandleTask.paraList.Where(p => p.slaveId == 2).Select(p => p.funcode + "+" + p.len).Single());
+                Assert.Contains(modbus.paraHandleTask.paraList, p => p.slaveId == 1 && p.funcode == 2000 && p.len == 8);
+                // An edit of it is downloaded to the IO board too.
+                Item(page, 2001).DataTable.Rows[0]["SetVal"] = "4.5";
+                Call(page, "wizardPage6_Initialize", null, null);
+                Call(page, "btnSavePara_Click", null, EventArgs.Empty);
+                Assert.Equal(2, modbus.paraHandleTask.paraList.Single().slaveId);
             }
         }
 
@@ -161,6 +173,10 @@ namespace Tests
                 ModbusBase.ParaObj download = ((NodeInfo)page.Tag).ModbusBase.paraHandleTask.paraList.Single();
                 Assert.Equal(2002, download.funcode);
                 Assert.Equal(115, download.value);
+
+                // A value read from the drive shows as 0.29 and stays 29.
+                resistance.NowVal = 29;
+                Assert.Equal(29, resistance.NowVal);
             }
         }
 

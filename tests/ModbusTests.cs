@@ -137,6 +137,16 @@ namespace Tests
             Assert.Equal("state False False", Next("state"));
         }
 
+        [Fact]
+        public void AStateReadTheDriveRefusesIsDroppedAndTheNextIsRead()
+        {
+            Open("tcp");
+            // More registers than a Modbus read may ask for: the stand-in answers with an exception.
+            link.StartReadState(1, 0x2B80, 200);
+            link.StartReadState(1, 0x2B80, 1);
+            Assert.Equal("read 1 4 11136: 0", Next("read"));
+        }
+
         [Theory]
         [InlineData("tcp")]
         [InlineData("rtu")]
@@ -218,10 +228,12 @@ namespace Tests
             Assert.InRange(peak[1], 1.8, 2.0);
         }
 
-        [Fact]
-        public void StackScopeRaisesEightChannelsOfLittleEndianSamples()
+        [Theory]
+        [InlineData("tcp")]
+        [InlineData("rtu")]
+        public void StackScopeRaisesEightChannelsOfLittleEndianSamples(string kind)
         {
-            Open("tcp");
+            Open(kind);
             short[,] data = null;
             ManualResetEvent got = new ManualResetEvent(false);
             link.ReadStackScope += (channels, samples, d) => { data = d; got.Set(); };

@@ -116,6 +116,12 @@ namespace Tests
             Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(target), "Line1.stproj")));
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(target), "Devices", "Axis1", "database.db")));
             Assert.True(File.Exists(path));
+
+            // In the project's own folder: nothing to copy, and the original stays.
+            string beside = Path.Combine(Path.GetDirectoryName(path), "Line3.stproj");
+            Assert.Empty(UiHelper.CloseDialogs(() => ProjectHelper.SaveAsProject(path, beside, tree)));
+            Assert.Equal("Line3", XElement.Load(beside).Attribute("Name").Value);
+            Assert.True(File.Exists(path));
         }
 
         [Fact]

@@ -56,8 +56,8 @@ namespace StepDriver
         }
 
         /// <summary>
-        /// Win32 keybd_event, used in CellClick to send an Escape press after the text box takes
-        /// focus.
+        /// Win32 keybd_event, used in CellClick to send an Escape press and release after the text
+        /// box takes focus.
         /// </summary>
         [DllImport("user32.dll", SetLastError = true)]
         public static extern void keybd_event(System.Windows.Forms.Keys bVk, byte bScan, uint dwFlags, uint dwExtraInfo);
@@ -376,7 +376,7 @@ namespace StepDriver
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
 
-                DialogSelectPara dialogSelectPara = new DialogSelectPara(nodeInfo, dbPath, "IOParam");
+                using DialogSelectPara dialogSelectPara = new DialogSelectPara(nodeInfo, dbPath, "IOParam");
                 if (dialogSelectPara.ShowDialog() == DialogResult.OK)
                 {
                     string filePath = openFileDialog1.FileName;
@@ -955,6 +955,7 @@ namespace StepDriver
 
                         txtInput.Focus();
                         keybd_event(Keys.Escape, 0, 0, 0);
+                        keybd_event(Keys.Escape, 0, 2, 0);  // KEYEVENTF_KEYUP: the key is released again
                     }
                 }
             }

@@ -59,6 +59,7 @@ namespace StepDriver
             // The Modbus object outlives this panel, so the handlers are detached on close.
             // Otherwise it would keep calling into a closed form.
             modbus.ReadReg -= I_ReadReg;
+            modbus.WriteReg -= Modbus_WriteReg;
             modbus.ConnectStateChange -= I_ConnectStateChange;
         }
         
@@ -170,22 +171,28 @@ namespace StepDriver
                     numericUpDown5.ValueChanged -= numTaskFloor_ValueChanged;
                     numericUpDown6.ValueChanged -= numTaskFloor_ValueChanged;
 
-                    // The 32-bit target is read as regs[1] for the high word and regs[2] for the
-                    // low word, e.g. 0x0001 and 0x86A0 give 100000. A value outside the control's
-                    // ±100000000 range makes the assignment throw.
-                    numericUpDown1.Value = (regs[1] << 16 | regs[2]);
-                    numericUpDown2.Value = (regs[3]);
-                    numericUpDown3.Value = (regs[4]);
-                    numericUpDown4.Value = (regs[5]);
-                    numericUpDown5.Value = (regs[6]);
-                    numericUpDown6.Value = (regs[7]);
-
-                    numericUpDown1.ValueChanged += numTaskFloor_ValueChanged;
-                    numericUpDown2.ValueChanged += numTaskFloor_ValueChanged;
-                    numericUpDown3.ValueChanged += numTaskFloor_ValueChanged;
-                    numericUpDown4.ValueChanged += numTaskFloor_ValueChanged;
-                    numericUpDown5.ValueChanged += numTaskFloor_ValueChanged;
-                    numericUpDown6.ValueChanged += numTaskFloor_ValueChanged;
+                    try
+                    {
+                        // The 32-bit target is read as regs[1] for the high word and regs[2] for the
+                        // low word, e.g. 0x0001 and 0x86A0 give 100000. A value outside the control's
+                        // ±100000000 range makes the assignment throw; the handlers are attached
+                        // again all the same.
+                        numericUpDown1.Value = (regs[1] << 16 | regs[2]);
+                        numericUpDown2.Value = (regs[3]);
+                        numericUpDown3.Value = (regs[4]);
+                        numericUpDown4.Value = (regs[5]);
+                        numericUpDown5.Value = (regs[6]);
+                        numericUpDown6.Value = (regs[7]);
+                    }
+                    finally
+                    {
+                        numericUpDown1.ValueChanged += numTaskFloor_ValueChanged;
+                        numericUpDown2.ValueChanged += numTaskFloor_ValueChanged;
+                        numericUpDown3.ValueChanged += numTaskFloor_ValueChanged;
+                        numericUpDown4.ValueChanged += numTaskFloor_ValueChanged;
+                        numericUpDown5.ValueChanged += numTaskFloor_ValueChanged;
+                        numericUpDown6.ValueChanged += numTaskFloor_ValueChanged;
+                    }
 
                 }
                 else if (address == 10000 && code == 4)

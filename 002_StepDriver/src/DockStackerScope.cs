@@ -237,7 +237,7 @@ namespace StepDriver
             {
                 File.Delete(filePath);
             }
-            TdmsFile file1 = new TdmsFile(filePath, new TdmsFileOptions());
+            using TdmsFile file1 = new TdmsFile(filePath, new TdmsFileOptions());
             TdmsChannelGroup group0 = new TdmsChannelGroup("AnalogWaveform");
             file1.AddChannelGroup(group0);
             TdmsChannel[] chs = new TdmsChannel[8];
@@ -268,7 +268,7 @@ namespace StepDriver
 
         private void OpenPlotTdmsFile(string filePath)
         {
-            TdmsFile file1 = new TdmsFile(filePath, new TdmsFileOptions(TdmsFileFormat.Version20, TdmsFileAccess.Read));
+            using TdmsFile file1 = new TdmsFile(filePath, new TdmsFileOptions(TdmsFileFormat.Version20, TdmsFileAccess.Read));
             TdmsChannelGroup group0 = file1.GetChannelGroup("AnalogWaveform");
             AnalogWaveformPlotOptions plotOptions= new AnalogWaveformPlotOptions(AnalogWaveformPlotDisplayMode.Time, AnalogWaveformPlotScaleMode.Raw);
             AnalogWaveform<double>[] waveforms = group0.GetAnalogWaveforms<double>();
@@ -800,14 +800,17 @@ namespace StepDriver
             {
                 if (ChannelDefines[modbus.scopeTask.channelDef[i]].Contains("L"))
                 {
+                    // Its "H" partner (the next code) in the following slot gives the high word;
+                    // without it the high word is 0.
+                    bool hasHigh = i + 1 < channelNum && modbus.scopeTask.channelDef[i + 1] == modbus.scopeTask.channelDef[i] + 1;
                     for (int j = 0; j < sampleNum; j++)
                     {
                         // A channel whose name holds "L" is the low word of a 32-bit value and
-                        // takes its high word from the next row, so its "H" partner must sit in
-                        // the following channel slot. The ushort cast keeps the low word from
+                        // takes its high word from the next row when its "H" partner sits in the
+                        // following channel slot. The ushort cast keeps the low word from
                         // sign-extending: low -1 (0xFFFF) with high 0 gives 65535, while high -1
                         // with low 0 gives -65536.
-                        int temp1 = (data[(i + 1), j] << 16) | (ushort)(data[(i), j]);
+                        int temp1 = ((hasHigh ? data[(i + 1), j] : 0) << 16) | (ushort)(data[(i), j]);
                         data_convert[i, j] = temp1;//给出的有符号的U32直接进行了赋值计算
                     }
                 }

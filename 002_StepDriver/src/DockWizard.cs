@@ -290,20 +290,23 @@ namespace StepDriver
                 int start2 = -1;
                 int len = 0;
                 int Src = 0;
+                bool startIO = false;
                 
                 // Items are read in FIndex order and merged into one block per hundred (FIndex /
                 // 100). A block spans from its first to its last index, gaps included. For
                 // example, 2000..2007 becomes funcode 2000, len 8, and 4002, 4003, 4010..4013
-                // becomes funcode 4002, len 12.
-                foreach (var uci in listParaItems.OrderBy(item => item.FIndex))
+                // becomes funcode 4002, len 12. IO parameter items come after the others and are
+                // read from slave 2, the others from slave 1.
+                foreach (var uci in listParaItems.OrderBy(item => item.IsIOPara).ThenBy(item => item.FIndex))
                 {
                     Src = uci.FIndex;
                     if (start2 == -1)
                     {
                         start2 = Src;
+                        startIO = uci.IsIOPara;
                     }
                     //同一页的参数将要被合并
-                    if (((Src / 100) == (start2 / 100)))
+                    if (((Src / 100) == (start2 / 100)) && uci.IsIOPara == startIO)
                     {
                         //更新目标地址最后一位
                         len = Src - start2 + 1;
@@ -313,12 +316,13 @@ namespace StepDriver
                         //应该在end还没更新之前添加上一页的数据
                         paraList.Add(new ModbusBase.ParaObj()
                         {
-                            slaveId = 1,
+                            slaveId = startIO ? 2 : 1,
                             funcode = start2,//参数起始索引
                             len = len//参数长度
                         });
                         //更新start
                         start2 = Src;
+                        startIO = uci.IsIOPara;
                         // The index that opened the new hundred starts the next block with length
                         // one.
                         len = 1;
@@ -327,7 +331,7 @@ namespace StepDriver
                 //最后一组参数
                 paraList.Add(new ModbusBase.ParaObj()
                 {
-                    slaveId = 1,
+                    slaveId = startIO ? 2 : 1,
                     funcode = start2,//参数起始索引
                     len = len//参数长度
                 });
@@ -373,7 +377,7 @@ namespace StepDriver
                         // the cast truncates toward zero. For example, "12.5" with Dot 1 gives 125,
                         // "1.15" with Dot 2 gives 115, and "-1.25" with Dot 1 gives -12.
                         int removeDot = (int)((decimal)value * (decimal)Math.Pow(10, dot));
-                        paraList.Add(new ModbusBase.ParaObj() { funcode = funcCode, value = removeDot });
+                        paraList.Add(new ModbusBase.ParaObj() { slaveId = item.IsIOPara ? 2 : 1, funcode = funcCode, value = removeDot });
                     }
                 }
             }

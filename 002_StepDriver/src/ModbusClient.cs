@@ -14,6 +14,8 @@ namespace StepDriver
         TcpClient tcpClient = new TcpClient();
 
         Thread commThread;
+        // Callers queue requests while the comm thread takes them: each Enqueue, Peek, Dequeue and
+        // Clear holds the queue's lock.
         Queue<byte[]> cmdQueue = new Queue<byte[]>();
         Queue<byte[]> stateQueue = new Queue<byte[]>();
         Queue<double[,]> scopeQueue = new Queue<double[,]>();
@@ -39,6 +41,7 @@ namespace StepDriver
                 bool success = asyncResult.AsyncWaitHandle.WaitOne(2000);
                 if (!success)
                 {
+                    tcpClient.Close();
                     return false;
                 }
             }
@@ -49,13 +52,14 @@ namespace StepDriver
 
             if (!SendHeartbeat())
             {
+                tcpClient.Close();
                 return false;
             }
 
             ConnectState = true;
             OnConnectStateChange(true, false);
-            cmdQueue.Clear();
-            stateQueue.Clear();
+            lock (cmdQueue) cmdQueue.Clear();
+            lock (stateQueue) stateQueue.Clear();
             commPeriod = period;
             commThread = new Thread(TcpSendRecv);
             commThread.IsBackground = true;
@@ -96,7 +100,7 @@ namespace StepDriver
                     }
                     else
                     {
-                        cmdQueue.Dequeue();
+                        lock (cmdQueue) cmdQueue.Dequeue();
                     }
                 }
                 else if (paraHandleTask.start) //读参数
@@ -135,9 +139,9 @@ namespace StepDriver
                         if (stateQueue.Count > 0)
                         {
                             int ret = HandlerCmd(stateQueue);
-                            if (ret == 0)
+                            if (ret != -1)  //应答（含异常应答）后出队，不再重发
                             {
-                                stateQueue.Dequeue();
+                                lock (stateQueue) stateQueue.Dequeue();
                             }
                             else if (ret == -1) //异常
                             {
@@ -150,9 +154,9 @@ namespace StepDriver
                 else if (stateQueue.Count > 0)  //读状态
                 {
                     int ret = HandlerCmd(stateQueue);
-                    if (ret == 0)
+                    if (ret != -1)  //应答（含异常应答）后出队，不再重发
                     {
-                        stateQueue.Dequeue();
+                        lock (stateQueue) stateQueue.Dequeue();
                     }
                     else if (ret == -1) //异常
                     {
@@ -207,7 +211,8 @@ namespace StepDriver
         //返回结果：0，成功；-1，超时/写数据出错；-2：读写address不匹配；
         private int HandlerCmd(Queue<byte[]> queue)
         {
-            byte[] cmd = queue.Peek();
+            byte[] cmd;
+            lock (queue) cmd = queue.Peek();
             byte[] recvBuf = new byte[256];
             if (SendRecv(cmd, recvBuf) > 0)
             {
@@ -495,7 +500,7 @@ namespace StepDriver
                             }
                         }
                     }
-                    scopeQueue.Enqueue(data);
+                    lock (scopeQueue) scopeQueue.Enqueue(data);
                 }
                 return true;
             }
@@ -509,7 +514,7 @@ namespace StepDriver
         {
             if (scopeQueue.Count > 0)
             {
-                return scopeQueue.Dequeue();
+                lock (scopeQueue) return scopeQueue.Dequeue();
             }
             else
             {
@@ -519,7 +524,7 @@ namespace StepDriver
 
         public override void ClearScopeData()
         {
-            scopeQueue.Clear();
+            lock (scopeQueue) scopeQueue.Clear();
         }
 
         private bool HandlerStackScope()
@@ -870,7 +875,7 @@ namespace StepDriver
                 return false;
             }
             byte[] cmd = PackReadInputReg(address, count);
-            stateQueue.Enqueue(cmd);
+            lock (stateQueue) stateQueue.Enqueue(cmd);
             return true;
         }
 
@@ -881,63 +886,63 @@ namespace StepDriver
                 return false;
             }
             byte[] cmd = PackReadInputReg(slaveId, address, count);
-            stateQueue.Enqueue(cmd);
+            lock (stateQueue) stateQueue.Enqueue(cmd);
             return true;
         }
 
         public override bool StartReadReg(ushort address, ushort count)
         {
             byte[] cmd = PackReadInputReg(address, count);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
         public override bool StartReadReg(int slaveId, ushort address, ushort count)
         {
             byte[] cmd = PackReadInputReg(slaveId, address, count);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
         public override bool StartReadPara(ushort address, ushort count)
         {
             byte[] cmd = PackReadHoldReg(address, count);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
         public override bool StartReadPara(int slaveId, ushort address, ushort count)
         {
             byte[] cmd = PackReadHoldReg(slaveId, address, count);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
         public override bool StartWriteReg(ushort address, int value)
         {
             byte[] cmd = PackWriteHoldReg(address, value);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
         public override bool StartWriteReg(int slaveId, ushort address, int value)
         {
             byte[] cmd = PackWriteHoldReg(slaveId, address, value);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
         public override bool StartWriteBit(ushort address, bool value)
         {
             byte[] cmd = PackWriteBit(address, value);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
         public override bool StartWriteBit(int slaveId, ushort address, bool value)
         {
             byte[] cmd = PackWriteBit(slaveId, address, value);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 

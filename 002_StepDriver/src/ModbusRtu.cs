@@ -14,6 +14,8 @@ namespace StepDriver
     public class ModbusRtu : Comm.ModbusBase
     {
         private SerialPort serialPort = new SerialPort();
+        // Callers queue requests while the comm thread takes them: each Enqueue, Peek, Dequeue and
+        // Clear holds the queue's lock.
         private Queue<byte[]> cmdQueue = new Queue<byte[]>();
         private Queue<byte[]> stateQueue = new Queue<byte[]>();
         private Queue<double[,]> scopeQueue = new Queue<double[,]>();
@@ -141,8 +143,8 @@ namespace StepDriver
                 OnConnectStateChange(true, false);
                 // Queues are cleared so requests left from an earlier session are not sent to the
                 // new one.
-                cmdQueue.Clear();
-                stateQueue.Clear();
+                lock (cmdQueue) cmdQueue.Clear();
+                lock (stateQueue) stateQueue.Clear();
                 //
                 commPeriod = period;
                 commThread = new Thread(SendRecv);
@@ -210,7 +212,7 @@ namespace StepDriver
                     else
                     {
                         errCnt = 0;
-                        cmdQueue.Dequeue();
+                        lock (cmdQueue) cmdQueue.Dequeue();
                     }
                     //
                 }
@@ -237,7 +239,7 @@ namespace StepDriver
                             if (err == 0)
                             {
                                 errCnt = 0;
-                                stateQueue.Dequeue();
+                                lock (stateQueue) stateQueue.Dequeue();
                             }
                             else if (err == -1)
                             {
@@ -263,7 +265,7 @@ namespace StepDriver
                     if (err == 0)
                     {
                         errCnt = 0;
-                        stateQueue.Dequeue();
+                        lock (stateQueue) stateQueue.Dequeue();
                     }
                     else if (err == -1)
                     {
@@ -337,7 +339,8 @@ namespace StepDriver
         /// <returns></returns>
         private int HandlerCmd(Queue<byte[]> queue)
         {
-            byte[] cmd = queue.Peek();
+            byte[] cmd;
+            lock (queue) cmd = queue.Peek();
             byte[] recvBuf = new byte[256];
 
             if (SendRecv(cmd, recvBuf))
@@ -698,7 +701,7 @@ namespace StepDriver
                             data[i, j] = (short)((recvBuf[base_index + i * 2] << 8) | recvBuf[base_index + i * 2 + 1]) / 2048.0;
                         }
                     }
-                    scopeQueue.Enqueue(data);
+                    lock (scopeQueue) scopeQueue.Enqueue(data);
                 }
                 return true;
             }
@@ -713,7 +716,7 @@ namespace StepDriver
         {
             if (scopeQueue.Count > 0)
             {
-                return scopeQueue.Dequeue();
+                lock (scopeQueue) return scopeQueue.Dequeue();
             }
             return null;
         }
@@ -723,7 +726,7 @@ namespace StepDriver
         /// </summary>
         public override void ClearScopeData()
         {
-            scopeQueue.Clear();
+            lock (scopeQueue) scopeQueue.Clear();
         }
 
         /// <summary>
@@ -813,17 +816,19 @@ namespace StepDriver
                     if (cmd[1] == 0x42)
                     {
                         // For scope replies the first 44 bytes are read first because bytes 42-43
-                        // hold the length of the sample data that follows.
-                        expectRecvLen = 42 + 2;
+                        // hold the length of the sample data that follows; a stack scope reply (to
+                        // the 14-byte request) holds it in bytes 4-5.
+                        int lenAt = cmd.Length == 14 ? 4 : 42;
+                        expectRecvLen = lenAt + 2;
                         while (recvLen < expectRecvLen)
                         {
                             recvLen += serialPort.Read(recvBuf, recvLen, expectRecvLen - recvLen);
                         }
-                        int dataLen = (recvBuf[42] << 8) | recvBuf[43];
+                        int dataLen = (recvBuf[lenAt] << 8) | recvBuf[lenAt + 1];
                         log.Info(string.Format("recv data len: {0}", dataLen));
-                        // Total scope reply length is the 44-byte header plus the announced data,
-                        // e.g. 44 + 1024 = 1068 bytes.
-                        expectRecvLen = 44 + dataLen;
+                        // Total scope reply length is the header plus the announced data, e.g.
+                        // 44 + 1024 = 1068 bytes.
+                        expectRecvLen = lenAt + 2 + dataLen;
                         while (recvLen < expectRecvLen)
                         {
                             recvLen += serialPort.Read(recvBuf, recvLen, expectRecvLen - recvLen);
@@ -837,7 +842,7 @@ namespace StepDriver
                         Thread.Sleep(50);
                         recvLen = serialPort.Read(recvBuf, 0, serialPort.BytesToRead);
                     }
-                    if (recvBuf[1] == 0x42)
+                    if (recvBuf[1] == 0x42 && cmd.Length != 14)
                     {
                         int dataLen = (recvBuf[42] << 8) | recvBuf[43];
                         if (recvLen != (dataLen + 44))
@@ -1155,7 +1160,7 @@ namespace StepDriver
                 return false;
             }
             byte[] cmd = PackReadInputReg(address, count);
-            stateQueue.Enqueue(cmd);
+            lock (stateQueue) stateQueue.Enqueue(cmd);
             return true;
         }
 
@@ -1168,7 +1173,7 @@ namespace StepDriver
         public override bool StartReadReg(ushort address, ushort count)
         {
             byte[] cmd = PackReadInputReg(address, count);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
@@ -1181,7 +1186,7 @@ namespace StepDriver
         public override bool StartReadPara(ushort address, ushort count)
         {
             byte[] cmd = PackReadHoldReg(address, count);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
@@ -1194,7 +1199,7 @@ namespace StepDriver
         public override bool StartWriteReg(ushort address, int value)
         {
             byte[] cmd = PackWriteHoldReg(address, value);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
@@ -1207,7 +1212,7 @@ namespace StepDriver
         public override bool StartWriteBit(ushort address, bool value)
         {
             byte[] cmd = PackWriteBit(address, value);
-            cmdQueue.Enqueue(cmd);
+            lock (cmdQueue) cmdQueue.Enqueue(cmd);
             return true;
         }
 
@@ -1217,25 +1222,25 @@ namespace StepDriver
             {
                 return false;
             }
-            stateQueue.Enqueue(PackSlave(slaveId, PackReadInputReg(address, count)));
+            lock (stateQueue) stateQueue.Enqueue(PackSlave(slaveId, PackReadInputReg(address, count)));
             return true;
         }
 
         public override bool StartReadPara(int slaveId, ushort address, ushort count)
         {
-            cmdQueue.Enqueue(PackSlave(slaveId, PackReadHoldReg(address, count)));
+            lock (cmdQueue) cmdQueue.Enqueue(PackSlave(slaveId, PackReadHoldReg(address, count)));
             return true;
         }
 
         public override bool StartWriteReg(int slaveId, ushort address, int value)
         {
-            cmdQueue.Enqueue(PackSlave(slaveId, PackWriteHoldReg(address, value)));
+            lock (cmdQueue) cmdQueue.Enqueue(PackSlave(slaveId, PackWriteHoldReg(address, value)));
             return true;
         }
 
         public override bool StartWriteBit(int slaveId, ushort address, bool value)
         {
-            cmdQueue.Enqueue(PackSlave(slaveId, PackWriteBit(address, value)));
+            lock (cmdQueue) cmdQueue.Enqueue(PackSlave(slaveId, PackWriteBit(address, value)));
             return true;
         }
 

@@ -23,10 +23,9 @@ namespace StepDriver
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            // The log4net config path is relative, so it resolves against the current working
-            // directory, which may differ from the executable's folder when launched from a
-            // shortcut.
-            var configFile = new FileInfo("log4net.config");
+            // The log4net config is read from the executable's folder, wherever the program is
+            // started from.
+            var configFile = new FileInfo(Path.Combine(Application.StartupPath, "log4net.config"));
             log4net.Config.XmlConfigurator.Configure(configFile);
 
             Application.Run(new MainForm());
@@ -315,8 +314,9 @@ namespace StepDriver
         }
 
         /// <summary>
-        /// Copies the whole project folder and removes the copied old .stproj file, then renames
-        /// the root and writes &lt;new name&gt;.stproj. If the target folder lies inside the source
+        /// Copies the whole project folder and removes the copied old .stproj file (both skipped
+        /// when the target is the project's own folder), then renames the root and writes
+        /// &lt;new name&gt;.stproj. If the target folder lies inside the source
         /// folder, the recursive copy can walk into its own output.
         /// </summary>
         public static void SaveAsProject(string srcPath, string dstPath, System.Windows.Forms.TreeView tree)
@@ -325,8 +325,12 @@ namespace StepDriver
 
             string srcDir = System.IO.Path.GetDirectoryName(srcPath);
             string dstDir = System.IO.Path.GetDirectoryName(dstPath);
-            CopyDir(srcDir, dstDir);
-            File.Delete(System.IO.Path.Combine(dstDir, System.IO.Path.GetFileName(srcPath)));
+            // In the project's own folder nothing is copied, and the original file stays.
+            if (!string.Equals(System.IO.Path.GetFullPath(srcDir), System.IO.Path.GetFullPath(dstDir), StringComparison.OrdinalIgnoreCase))
+            {
+                CopyDir(srcDir, dstDir);
+                File.Delete(System.IO.Path.Combine(dstDir, System.IO.Path.GetFileName(srcPath)));
+            }
             // The root text must be set before SaveProject, because that text becomes the new file
             // name.
             tree.Nodes[0].Text = System.IO.Path.GetFileNameWithoutExtension(dstPath);
@@ -341,9 +345,8 @@ namespace StepDriver
 
 
         /// <summary>
-        /// Lists recent projects newest first. ModifyTime is sorted as a string in the current
-        /// culture's date format, so the order is lexical, not chronological; for example
-        /// "10/1/2023" sorts before "9/1/2023".
+        /// Lists recent projects newest first. ModifyTime is written and parsed in the current
+        /// culture's date format.
         /// </summary>
         public static void LoadHistoryProject(ListView listView)
         {
@@ -354,7 +357,7 @@ namespace StepDriver
             if (File.Exists(hPath))
             {
                 XElement rootElement = XElement.Load(hPath);
-                var elementlist = from x in rootElement.Elements() orderby x.Attribute("ModifyTime").Value descending select x;
+                var elementlist = from x in rootElement.Elements() orderby DateTime.Parse(x.Attribute("ModifyTime").Value) descending select x;
                 foreach (var ele in elementlist)
                 {
                     ListViewItem item = new ListViewItem(ele.Attribute("FilePath").Value);

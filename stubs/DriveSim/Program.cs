@@ -130,6 +130,10 @@ namespace DriveSim
                 {
                     case 3:
                     case 4:
+                        if (value < 1 || value > 125)   // a read asks for 1 to 125 registers
+                        {
+                            return new byte[] { f[0], (byte)(fn | 0x80), 3 };
+                        }
                         r.Add((byte)(value * 2));
                         for (int i = 0; i < value; i++)
                         {
@@ -334,7 +338,8 @@ namespace DriveSim
         }
 
         // Modbus RTU: frames are cut by their function's length and checked by CRC (a bad one
-        // drops a byte to get back in step); replies end in the CRC, low byte first.
+        // drops a byte to get back in step); replies end in the CRC, low byte first, and take the
+        // time a 115200-baud line needs for them (10 bits a byte), which a pty does not.
         public void ServeSerial(FileStream port)
         {
             List<byte> buf = new List<byte>();
@@ -357,6 +362,7 @@ namespace DriveSim
                     {
                         ushort crc = Crc(reply, reply.Count);
                         reply.AddRange(new[] { (byte)crc, (byte)(crc >> 8) });
+                        Thread.Sleep(reply.Count * 10 * 1000 / 115200);
                         port.Write(reply.ToArray(), 0, reply.Count);
                         port.Flush();
                     }

@@ -117,8 +117,9 @@ namespace NationalInstruments.Tdms
         }
     }
 
-    /// <summary>Read whole when opened (if the file exists), written whole by Save.</summary>
-    public class TdmsFile
+    /// <summary>Read whole when opened (if the file exists), written whole by Save: no file stays
+    /// open, so Dispose has nothing to release.</summary>
+    public class TdmsFile : IDisposable
     {
         private const string Magic = "TDMS stand-in 1";
         private readonly string path;
@@ -156,6 +157,10 @@ namespace NationalInstruments.Tdms
         public TdmsChannelGroup GetChannelGroup(string name)
         {
             return groups.Find(g => g.Name == name);
+        }
+
+        public void Dispose()
+        {
         }
 
         public void Save()

@@ -76,7 +76,7 @@ namespace StepDriver.Comm
             {
                // Post is asynchronous: the handler runs later on the UI thread, and the arguments
                // are the values captured at this call.
-               context.Post(o => ConnectStateChange(this, online , commErr), null);
+               context.Post(o => ConnectStateChange?.Invoke(this, online , commErr), null);
             }
         }
 
@@ -86,7 +86,7 @@ namespace StepDriver.Comm
             {
                 // The regs array is passed by reference, so the sender must not reuse or change it
                 // after posting, or the handler may see the newer contents.
-                context.Post(o => ReadReg(slave, code, address, regs), null);
+                context.Post(o => ReadReg?.Invoke(slave, code, address, regs), null);
             }
         }
 
@@ -94,7 +94,7 @@ namespace StepDriver.Comm
         {
             if (WriteReg != null)
             {
-                context.Post(o => WriteReg(salve, address, value), null);
+                context.Post(o => WriteReg?.Invoke(salve, address, value), null);
             }
         }
 
@@ -102,7 +102,7 @@ namespace StepDriver.Comm
         {
             if (ReadScope != null)
             {
-                context.Post(o => ReadScope(channelNum, sampleNum, data), null);
+                context.Post(o => ReadScope?.Invoke(channelNum, sampleNum, data), null);
             }
         }
 
@@ -110,14 +110,14 @@ namespace StepDriver.Comm
         {
             if (ReadStackScope != null)
             {
-                context.Post(o => ReadStackScope(channelNum, sampleNum, data), null);
+                context.Post(o => ReadStackScope?.Invoke(channelNum, sampleNum, data), null);
             }
         }
 
         protected void OnProgressChange(String state, int progress)
         {
-            // Unlike the other raisers, the subscriber check happens inside the posted delegate. A
-            // handler removed before the post runs is therefore not called.
+            // The subscriber check happens inside the posted delegate. A handler removed before
+            // the post runs is therefore not called.
             context.Post(o => {
                 if (ProgressChange != null)
                 {
@@ -130,7 +130,7 @@ namespace StepDriver.Comm
         {
             if (ProgressComplete != null)
             {
-                context.Post(o => ProgressComplete(task), null);
+                context.Post(o => ProgressComplete?.Invoke(task), null);
             }
         }
 
@@ -138,9 +138,9 @@ namespace StepDriver.Comm
         {
             if (PrintLog != null)
             {
-                // PrintLog is read again when the posted delegate runs. If the last handler
-                // unsubscribes in between, this invocation throws on the UI thread.
-                context.Post(o => PrintLog(msg), null);
+                // PrintLog is read again when the posted delegate runs; if the last handler
+                // unsubscribed in between, nothing is called.
+                context.Post(o => PrintLog?.Invoke(msg), null);
             }
         }
 

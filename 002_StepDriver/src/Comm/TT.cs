@@ -18,8 +18,8 @@ namespace StepDriver.Comm
         bool isAlive;
 
         /// <summary>
-        /// This queue is filled by callers and by SetPara and drained by the comm thread without a
-        /// lock, so access is not synchronised.
+        /// This queue is filled by callers and by SetPara and drained by the comm thread; each
+        /// Enqueue and Dequeue holds its lock.
         /// </summary>
         Queue<string> cmdQueue = new Queue<string>();
 
@@ -97,14 +97,14 @@ namespace StepDriver.Comm
         // 发送一次按键
         public void SendKey(string key)
         {
-            cmdQueue.Enqueue(key);
+            lock (cmdQueue) cmdQueue.Enqueue(key);
         }
 
         public void SendKey(string key,int n)
         {
             for(int i = 0; i < n; i++)
             {
-                cmdQueue.Enqueue(key);
+                lock (cmdQueue) cmdQueue.Enqueue(key);
             }
         }
 
@@ -250,7 +250,8 @@ namespace StepDriver.Comm
                     // timeout or a bad frame, so the drive keeps being polled.
                     if (cmdQueue.Count > 0)
                     {
-                        string cmd = PackKey(cmdQueue.Dequeue());
+                        string cmd;
+                        lock (cmdQueue) cmd = PackKey(cmdQueue.Dequeue());
                         port.Write(cmd);
                     }
                     else
