@@ -177,6 +177,12 @@ namespace Tests
                 // A value read from the drive shows as 0.29 and stays 29.
                 resistance.NowVal = 29;
                 Assert.Equal(29, resistance.NowVal);
+
+                // A value with a choice shows as that choice's name.
+                ucParaItem steps = Item(page, 1200);
+                steps.NowVal = 6;
+                steps.SetVal = 6;
+                Assert.Equal(("6:3200步/转", "6:3200步/转"), (steps.DataTable.Rows[0]["NowVal"], steps.DataTable.Rows[0]["SetVal"]));
             }
         }
 
