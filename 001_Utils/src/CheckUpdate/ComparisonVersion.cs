@@ -48,7 +48,7 @@ namespace CheckUpdate
         /// <summary>
         /// 下载位置回调
         /// </summary>
-        public Action<List<DownInfo>, List<DownInfo>, List<string>> CompariisonEndCallBack;
+        public Action<List<DownInfo>, List<DownInfo>, List<string>> ComparisonEndCallBack;
         #endregion
 
         #region 版本比对开始
@@ -84,7 +84,7 @@ namespace CheckUpdate
                     return;
                 }
             }
-            CompariisonEndCallBack = callBack;
+            ComparisonEndCallBack = callBack;
 
             GetDirectoryFileList(LocalitySoftwarePath);
             LocalFileList = new UpdateFile();
@@ -138,17 +138,17 @@ namespace CheckUpdate
                 {
                     FileType localFile = LocalFileList.FilesinfoList[i];
 
-                    bool isCo = false;
+                    bool isExistence = false;
                     for (int j = 0; j < ServerFileList.FilesinfoList.Count; j++)
                     {
                         FileType serverFile = ServerFileList.FilesinfoList[j];
                         if (localFile.Path == serverFile.Path)
                         {
-                            isCo = true;
+                            isExistence = true;
                             break;//已经存在服务器文件相同的文件就不用继续查找了
                         }
                     }
-                    if (!isCo)
+                    if (!isExistence)
                     {
                         Classify(HandleType.Ddelete, localFile);
                     }
@@ -156,9 +156,9 @@ namespace CheckUpdate
 
                 DeleteLocalDirectory();
 
-                if (CompariisonEndCallBack != null)
+                if (ComparisonEndCallBack != null)
                 {
-                    CompariisonEndCallBack(AddedList, CoverList, DeleteList);
+                    ComparisonEndCallBack(AddedList, CoverList, DeleteList);
                 }
             }
         }
@@ -187,16 +187,16 @@ namespace CheckUpdate
                     }
                     if (!isExistence)
                     {
-                        string PathPath = string.Format("{0}\\{1}", Application.StartupPath, serverDirectory);
-                        if (!IsUnderStartupPath(PathPath))
+                        string directoryPath = string.Format("{0}\\{1}", Application.StartupPath, serverDirectory);
+                        if (!IsUnderStartupPath(directoryPath))
                         {
                             Console.WriteLine(string.Format("[ComparisonVersion]忽略安装目录之外的文件夹：{0}", serverDirectory));
                             continue;
                         }
-                        if (!Directory.Exists(PathPath))
+                        if (!Directory.Exists(directoryPath))
                         {
-                            Directory.CreateDirectory(PathPath);
-                            Console.WriteLine(string.Format("[ComparisonVersion]新建文件夹：{0}", PathPath));
+                            Directory.CreateDirectory(directoryPath);
+                            Console.WriteLine(string.Format("[ComparisonVersion]新建文件夹：{0}", directoryPath));
                         }
                     }
                 }
@@ -234,10 +234,10 @@ namespace CheckUpdate
                     }
                     if (!isExistence)
                     {
-                        string PathPath = string.Format("{0}\\{1}", Application.StartupPath, localDirectory);
-                        if (Directory.Exists(PathPath))
-                            Directory.Delete(PathPath, true);
-                        Console.WriteLine(string.Format("[ComparisonVersion]删除文件夹：{0}", PathPath));
+                        string directoryPath = string.Format("{0}\\{1}", Application.StartupPath, localDirectory);
+                        if (Directory.Exists(directoryPath))
+                            Directory.Delete(directoryPath, true);
+                        Console.WriteLine(string.Format("[ComparisonVersion]删除文件夹：{0}", directoryPath));
                     }
                 }
             }

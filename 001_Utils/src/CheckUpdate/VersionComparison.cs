@@ -54,7 +54,7 @@ namespace CheckUpdate
         private List<string> DeleteList = new List<string>();
 
 
-        public Action<List<DownloadInfo>, List<DownloadInfo>, List<string>> CompariisonEndCallBack;
+        public Action<List<DownloadInfo>, List<DownloadInfo>, List<string>> ComparisonEndCallBack;
         private VersionComparison()
         {
          
@@ -110,7 +110,7 @@ namespace CheckUpdate
             }
 
             /*触发比对完成回调，传入比对出来的的数据信息*/
-            this.CompariisonEndCallBack = callBack;
+            this.ComparisonEndCallBack = callBack;
 
             /*生成本地文件列表*/
             GetDirectoryFileList(LocalitySoftwarePath);
@@ -186,9 +186,9 @@ namespace CheckUpdate
                 //删除本地目录
                 DeleteLocalDirectory();
 
-                if (CompariisonEndCallBack != null)
+                if (ComparisonEndCallBack != null)
                 {
-                    CompariisonEndCallBack(AddedList, CoverList, DeleteList);
+                    ComparisonEndCallBack(AddedList, CoverList, DeleteList);
                 }
             }
 
@@ -297,7 +297,7 @@ namespace CheckUpdate
             if (handleType == HandleType.Added || handleType == HandleType.Cover)
             {
                 downloadInfo = new DownloadInfo();
-                downloadInfo.DownURL = string.Format("{0}/{1}", ServerFileVersion, fileType.Path); ;
+                downloadInfo.DownURL = string.Format("{0}/{1}", ServerFileVersion, fileType.Path);
                 string savePath = string.Empty;
                 string curPath = string.Empty;
                 if (fileType.Path.Contains("/"))
@@ -431,11 +431,11 @@ namespace CheckUpdate
         /// <returns></returns>
         private string GetHashs(string path)
         {
-            using (var md5 = HashAlgorithm.Create())
+            using (var hashAlgorithm = HashAlgorithm.Create())
             {
                 using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
-                    byte[] checkSum = md5.ComputeHash(stream);
+                    byte[] checkSum = hashAlgorithm.ComputeHash(stream);
                     return BitConverter.ToString(checkSum);
                 }
             }
