@@ -32,7 +32,7 @@ namespace CheckUpdate
 
         public void SetUpdateInfo(string version, string releaseNotes)
         {
-            string[] readsplits = releaseNotes.Split('。');;
+            string[] readsplits = releaseNotes.Split('。');
             for (int i = 0; i < readsplits.Length - 1; i++)
             {
                 readsplits[i] += "。" + Environment.NewLine;

@@ -17,7 +17,7 @@ namespace Utils
             {
                 if (key == strKey)
                 {
-                    return Config.AppSettings.Settings[strKey].Value.ToString();
+                    return Config.AppSettings.Settings[strKey].Value;
                 }
             }
             return null;

@@ -37,11 +37,10 @@ namespace Utils
 
                     byte[] keyByte = GetDesKey(key);
 
-                    byte[] ivByte = iv;
                     byte[] sourceByte = Encoding.UTF8.GetBytes(source);
                     using (var stream = new MemoryStream())
                     {
-                        using (CryptoStream cStream = new CryptoStream(stream, desServerPro.CreateEncryptor(keyByte, ivByte), CryptoStreamMode.Write))
+                        using (CryptoStream cStream = new CryptoStream(stream, desServerPro.CreateEncryptor(keyByte, iv), CryptoStreamMode.Write))
                         {
                             cStream.Write(sourceByte, 0, sourceByte.Length);
                             cStream.FlushFinalBlock();
@@ -73,11 +72,10 @@ namespace Utils
 
                     byte[] keyByte = GetDesKey(key);
 
-                    byte[] ivByte = iv;
                     byte[] sourceByte = System.Convert.FromBase64String(source);
                     using (var stream = new MemoryStream())
                     {
-                        using (CryptoStream cStream = new CryptoStream(stream, desServerPro.CreateDecryptor(keyByte, ivByte), CryptoStreamMode.Write))
+                        using (CryptoStream cStream = new CryptoStream(stream, desServerPro.CreateDecryptor(keyByte, iv), CryptoStreamMode.Write))
                         {
                             cStream.Write(sourceByte, 0, sourceByte.Length);
                             cStream.FlushFinalBlock();
