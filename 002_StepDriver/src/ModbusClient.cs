@@ -565,7 +565,6 @@ namespace StepDriver
                     ns.Read(recvBuf, 0, 1);
                 }
 
-                DateTime t1 = DateTime.Now;
                 byte[] sendBuf = new byte[6 + cmd.Length];
                 sendBuf[0] = (byte)(frameID >> 8);
                 sendBuf[1] = (byte)(frameID & 0xFF);
@@ -628,8 +627,6 @@ namespace StepDriver
                     frameID %= UInt16.MaxValue + 1;
                     return 0;
                 }
-                DateTime t2 = DateTime.Now;
-                var ts = (int)(t2 - t1).TotalMilliseconds;
                 frameID += 1;
                 frameID %= UInt16.MaxValue + 1;
                 return recvLen;
@@ -1018,9 +1015,9 @@ namespace StepDriver
             }
         }
 
-        private bool WritePara(int address, int count)
+        private bool WritePara(int address, int value)
         {
-            byte[] cmd = PackWriteHoldReg(address, count);
+            byte[] cmd = PackWriteHoldReg(address, value);
             byte[] recvBuf = new byte[256];
 
             if (SendRecv(cmd, recvBuf) > 0)
@@ -1036,9 +1033,9 @@ namespace StepDriver
             }
         }
 
-        private bool WritePara(int slaveId, int address, int count)
+        private bool WritePara(int slaveId, int address, int value)
         {
-            byte[] cmd = PackWriteHoldReg(slaveId, address, count);
+            byte[] cmd = PackWriteHoldReg(slaveId, address, value);
             byte[] recvBuf = new byte[256];
             int ret = SendRecv(cmd, recvBuf);
             if (ret > 0)

@@ -881,9 +881,9 @@ namespace StepDriver
             cmd[4] = (byte)(count >> 8);
             cmd[5] = (byte)(count & 0xFF);
             //
-            ushort val = CRC16(cmd, 6);
-            cmd[6] = (byte)(val & 0xFF);
-            cmd[7] = (byte)(val >> 8);
+            ushort crc = CRC16(cmd, 6);
+            cmd[6] = (byte)(crc & 0xFF);
+            cmd[7] = (byte)(crc >> 8);
             return cmd;
         }
 
@@ -905,9 +905,9 @@ namespace StepDriver
             cmd[4] = (byte)(count >> 8);
             cmd[5] = (byte)(count & 0xFF);
             //
-            ushort val = CRC16(cmd, 6);
-            cmd[6] = (byte)(val & 0xFF);
-            cmd[7] = (byte)(val >> 8);
+            ushort crc = CRC16(cmd, 6);
+            cmd[6] = (byte)(crc & 0xFF);
+            cmd[7] = (byte)(crc >> 8);
             return cmd;
         }
 
@@ -1127,22 +1127,22 @@ namespace StepDriver
         {
             // Standard Modbus CRC-16: start value 0xFFFF and reflected polynomial 0xA001 (40961),
             // sent low byte first.
-            ushort CRC16 = 65535;
+            ushort crc = 65535;
             ushort flag;
-            ushort Flg = 40961;
+            ushort poly = 40961;
             //
             for (ushort i = 0; i < nlen; i++)
             {
-                CRC16 = (ushort)(CRC16 ^ InputData[i]);
+                crc = (ushort)(crc ^ InputData[i]);
                 for (ushort j = 0; j < 8; j++)
                 {
-                    flag = (ushort)(CRC16 & 1);
-                    CRC16 = (ushort)(CRC16 >> 1);
+                    flag = (ushort)(crc & 1);
+                    crc = (ushort)(crc >> 1);
                     if (flag == 1)
-                        CRC16 = (ushort)(CRC16 ^ Flg);
+                        crc = (ushort)(crc ^ poly);
                 }
             }
-            return CRC16;
+            return crc;
         }
 
         /// <summary>
@@ -1298,11 +1298,11 @@ namespace StepDriver
         /// 写保存
         /// </summary>
         /// <param name="address"></param>
-        /// <param name="count"></param>
+        /// <param name="value"></param>
         /// <returns></returns>
-        private bool WritePara(int address, int count)
+        private bool WritePara(int address, int value)
         {
-            byte[] cmd = PackWriteHoldReg(address, count);
+            byte[] cmd = PackWriteHoldReg(address, value);
             byte[] recvBuf = new byte[256];
             if (SendRecv(cmd, recvBuf))
             {
@@ -1438,11 +1438,11 @@ namespace StepDriver
                 {
                     totalLen = (recvBuf[3] << 8) | recvBuf[4];
                     int curLen = recvBuf[5];
-                    int curType = recvBuf[6];
+                    int readSize = recvBuf[6];
                     // A record must hold at least 28 bytes because the fields read below end at
                     // offset 27 (name is 16 bytes from offset 12); larger records are allowed and
-                    // their extra bytes are skipped by stepping i * curType.
-                    if (curLen > 0 && (curType < 28 || 7 + curLen * curType > recvBuf.Length))
+                    // their extra bytes are skipped by stepping i * readSize.
+                    if (curLen > 0 && (readSize < 28 || 7 + curLen * readSize > recvBuf.Length))
                     {
                         return null;
                     }
@@ -1451,9 +1451,9 @@ namespace StepDriver
                     for (int i = 0; i < curLen; i++)
                     {
                         ParaModel para = new ParaModel();
-                        byte[] dataBuf = new byte[curType];
+                        byte[] dataBuf = new byte[readSize];
                         //
-                        Array.Copy(recvBuf, 7 + i * curType, dataBuf, 0, curType);
+                        Array.Copy(recvBuf, 7 + i * readSize, dataBuf, 0, readSize);
                         para.address = (dataBuf[0] << 8) | (dataBuf[1]);
                         para.funCode = string.Format("P{0:D2}.{1:D2}", (para.address / 100), (para.address % 100));
                         // The |= only works because a new ParaModel starts these fields at zero;
@@ -1538,11 +1538,11 @@ namespace StepDriver
                 {
                     totalLen = (recvBuf[3] << 8) | recvBuf[4];
                     int curLen = recvBuf[5];
-                    int curType = recvBuf[6];
+                    int readSize = recvBuf[6];
                     // The extended record must hold at least 30 bytes because the name field runs
                     // from offset 14 to 29; an empty page (curLen 0) skips this check whatever
-                    // curType says.
-                    if (curLen > 0 && (curType < 30 || 7 + curLen * curType > recvBuf.Length))
+                    // readSize says.
+                    if (curLen > 0 && (readSize < 30 || 7 + curLen * readSize > recvBuf.Length))
                     {
                         return null;
                     }
@@ -1551,9 +1551,9 @@ namespace StepDriver
                     for (int i = 0; i < curLen; i++)
                     {
                         ParaModel para = new ParaModel();
-                        byte[] dataBuf = new byte[curType];
+                        byte[] dataBuf = new byte[readSize];
                         //
-                        Array.Copy(recvBuf, 7 + i * curType, dataBuf, 0, curType);
+                        Array.Copy(recvBuf, 7 + i * readSize, dataBuf, 0, readSize);
                         para.address = (dataBuf[0] << 8) | (dataBuf[1]);
                         para.funCode = string.Format("P{0:D2}.{1:D2}", (para.address / 100), (para.address % 100));
                         para.min |= (dataBuf[2] << 8);

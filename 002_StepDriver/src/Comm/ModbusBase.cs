@@ -35,7 +35,7 @@ namespace StepDriver.Comm
         public delegate void ReadRegHandler(int slave, int code , int address , ushort[] regs);
         public event ReadRegHandler ReadReg;
 
-        public delegate void WriteRegHandler(int salve, int address, int value);
+        public delegate void WriteRegHandler(int slave, int address, int value);
         public event WriteRegHandler WriteReg;
 
         public delegate void ReadScopeHandler(int channelNum, int sampleNum, double[,] data);
@@ -90,11 +90,11 @@ namespace StepDriver.Comm
             }
         }
 
-        protected void OnWriteReg(int salve, int address, int value)
+        protected void OnWriteReg(int slave, int address, int value)
         {
             if (WriteReg != null)
             {
-                context.Post(o => WriteReg?.Invoke(salve, address, value), null);
+                context.Post(o => WriteReg?.Invoke(slave, address, value), null);
             }
         }
 
