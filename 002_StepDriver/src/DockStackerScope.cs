@@ -237,9 +237,9 @@ namespace StepDriver
             {
                 File.Delete(filePath);
             }
-            using TdmsFile file1 = new TdmsFile(filePath, new TdmsFileOptions());
+            using TdmsFile tdmsFile = new TdmsFile(filePath, new TdmsFileOptions());
             TdmsChannelGroup group0 = new TdmsChannelGroup("AnalogWaveform");
-            file1.AddChannelGroup(group0);
+            tdmsFile.AddChannelGroup(group0);
             TdmsChannel[] chs = new TdmsChannel[8];
             AnalogWaveform<double>[] values = new AnalogWaveform<double>[8];
 
@@ -262,14 +262,14 @@ namespace StepDriver
             group0.AppendAnalogWaveforms<double>(chs, values);
             //保存采样间隔
             group0.AddProperty("SampleInterval", TdmsPropertyDataType.Int32, cmbInterval.SelectedIndex);
-            file1.Save();
+            tdmsFile.Save();
         }
 
 
         private void OpenPlotTdmsFile(string filePath)
         {
-            using TdmsFile file1 = new TdmsFile(filePath, new TdmsFileOptions(TdmsFileFormat.Version20, TdmsFileAccess.Read));
-            TdmsChannelGroup group0 = file1.GetChannelGroup("AnalogWaveform");
+            using TdmsFile tdmsFile = new TdmsFile(filePath, new TdmsFileOptions(TdmsFileFormat.Version20, TdmsFileAccess.Read));
+            TdmsChannelGroup group0 = tdmsFile.GetChannelGroup("AnalogWaveform");
             AnalogWaveformPlotOptions plotOptions= new AnalogWaveformPlotOptions(AnalogWaveformPlotDisplayMode.Time, AnalogWaveformPlotScaleMode.Raw);
             AnalogWaveform<double>[] waveforms = group0.GetAnalogWaveforms<double>();
             // The spacing is read from the first waveform only; all eight are saved with the same
@@ -302,7 +302,6 @@ namespace StepDriver
                     }
                     break;
                 case "tsbSave":
-                    string currentTime = DateTime.Now.ToString("yyyyMMdd");
                     // Waveforms are saved under a Scope folder beside the project file, created on
                     // first save, with a timestamp as the default name.
                     if (!Directory.Exists(Path.GetDirectoryName(projectPara.Path) + "\\Scope"))
@@ -314,7 +313,7 @@ namespace StepDriver
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         SaveAsTdmsFile(saveFileDialog1.FileName);
-                        DialogResult result = MessageBox.Show(this, ResourceManagerWrapper.Instance.Get(GlobalStatics.LanguageCode, "WindowsMessage.TipExportSuccessAndOpen"),
+                        MessageBox.Show(this, ResourceManagerWrapper.Instance.Get(GlobalStatics.LanguageCode, "WindowsMessage.TipExportSuccessAndOpen"),
                             ResourceManagerWrapper.Instance.Get(GlobalStatics.LanguageCode, "WindowsMessage.Tips"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     break;
@@ -589,23 +588,23 @@ namespace StepDriver
         private void WaveformGraph1_PlotAreaMouseWheel(object sender, MouseEventArgs e)
         {
             // Converts the mouse pixel to an axis value so the zoom is centred on the pointer.
-            double cursor_loc_1 = xAxis1.Range.Minimum + xAxis1.Range.Interval / waveformGraph1.PlotAreaBounds.Width * (e.X - waveformGraph1.PlotAreaBounds.Left);
-            double xufang = 1;
+            double pointerX = xAxis1.Range.Minimum + xAxis1.Range.Interval / waveformGraph1.PlotAreaBounds.Width * (e.X - waveformGraph1.PlotAreaBounds.Left);
+            double zoomFactor = 1;
             if (e.Delta > 0)
             {
-                xufang = 0.8;
+                zoomFactor = 0.8;
                 // Zooming in stops once the visible span is under 10 ms.
                 if (this.xAxis1.Range.Interval < 0.01) return;//放大限值
             }
             else
             {
-                xufang = 1.25;
+                zoomFactor = 1.25;
             }
             // Both edges scale about the pointer, which stays fixed on screen: a 0–10 s view with
             // the pointer at 4 s zoomed in by 0.8 becomes 0.8–8.8 s. The Y range is passed through
             // unchanged.
-            double leftMin = cursor_loc_1 - (cursor_loc_1 - xAxis1.Range.Minimum) * xufang;
-            double rightMax = cursor_loc_1 + (xAxis1.Range.Maximum - cursor_loc_1) * xufang;
+            double leftMin = pointerX - (pointerX - xAxis1.Range.Minimum) * zoomFactor;
+            double rightMax = pointerX + (xAxis1.Range.Maximum - pointerX) * zoomFactor;
             double yMax = yAxis1.Range.Maximum;
             double yMin = yAxis1.Range.Minimum;
             waveformGraph1.ZoomXY(waveformPlot8, leftMin, yMin, rightMax - leftMin, yMax - yMin);
@@ -810,8 +809,7 @@ namespace StepDriver
                         // following channel slot. The ushort cast keeps the low word from
                         // sign-extending: low -1 (0xFFFF) with high 0 gives 65535, while high -1
                         // with low 0 gives -65536.
-                        int temp1 = ((hasHigh ? data[(i + 1), j] : 0) << 16) | (ushort)(data[(i), j]);
-                        data_convert[i, j] = temp1;//给出的有符号的U32直接进行了赋值计算
+                        data_convert[i, j] = ((hasHigh ? data[(i + 1), j] : 0) << 16) | (ushort)(data[(i), j]);//给出的有符号的U32直接进行了赋值计算
                     }
                 }
                 else if (ChannelDefines[modbus.scopeTask.channelDef[i]].Contains("H"))
