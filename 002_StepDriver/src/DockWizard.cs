@@ -287,9 +287,9 @@ namespace StepDriver
                 return;
             }
                 List<ModbusBase.ParaObj> paraList = new List<ModbusBase.ParaObj>();
-                int start2 = -1;
+                int blockStart = -1;
                 int len = 0;
-                int Src = 0;
+                int fIndex = 0;
                 bool startIO = false;
                 
                 // Items are read in FIndex order and merged into one block per hundred (FIndex /
@@ -299,17 +299,17 @@ namespace StepDriver
                 // read from slave 2, the others from slave 1.
                 foreach (var uci in listParaItems.OrderBy(item => item.IsIOPara).ThenBy(item => item.FIndex))
                 {
-                    Src = uci.FIndex;
-                    if (start2 == -1)
+                    fIndex = uci.FIndex;
+                    if (blockStart == -1)
                     {
-                        start2 = Src;
+                        blockStart = fIndex;
                         startIO = uci.IsIOPara;
                     }
                     //同一页的参数将要被合并
-                    if (((Src / 100) == (start2 / 100)) && uci.IsIOPara == startIO)
+                    if (((fIndex / 100) == (blockStart / 100)) && uci.IsIOPara == startIO)
                     {
                         //更新目标地址最后一位
-                        len = Src - start2 + 1;
+                        len = fIndex - blockStart + 1;
                     }
                     else
                     {
@@ -317,11 +317,11 @@ namespace StepDriver
                         paraList.Add(new ModbusBase.ParaObj()
                         {
                             slaveId = startIO ? 2 : 1,
-                            funcode = start2,//参数起始索引
+                            funcode = blockStart,//参数起始索引
                             len = len//参数长度
                         });
                         //更新start
-                        start2 = Src;
+                        blockStart = fIndex;
                         startIO = uci.IsIOPara;
                         // The index that opened the new hundred starts the next block with length
                         // one.
@@ -332,7 +332,7 @@ namespace StepDriver
                 paraList.Add(new ModbusBase.ParaObj()
                 {
                     slaveId = startIO ? 2 : 1,
-                    funcode = start2,//参数起始索引
+                    funcode = blockStart,//参数起始索引
                     len = len//参数长度
                 });
                 // The handler removes itself when it runs, so it is attached again before every
@@ -344,7 +344,7 @@ namespace StepDriver
 
                 dialogProgress.Tag = modbusBase;
                 dialogProgress.Init(ResourceManagerWrapper.Instance.Get(GlobalStatics.LanguageCode, @"WindowsMessage.UploadParam"), paraList.Count, 100);
-                var result = dialogProgress.ShowDialog();
+                dialogProgress.ShowDialog();
         }
 
         /// <summary>
@@ -402,18 +402,18 @@ namespace StepDriver
 
             // Needs at least one item, and each item needs at least one row. The copy gives the
             // schema, and Clear drops the rows.
-            var resutlt = listParaItems[0].DataTable.Copy();
-            resutlt.Clear();
+            var result = listParaItems[0].DataTable.Copy();
+            result.Clear();
             foreach (var uci in listParaItems)
             {
-                var row = resutlt.NewRow();
+                var row = result.NewRow();
                 row.ItemArray = uci.DataTable.Rows[0].ItemArray;
-                resutlt.Rows.Add(row);
+                result.Rows.Add(row);
             }
             // Distinct on these six columns folds items that share a function code into one row.
-            resutlt = resutlt.DefaultView.ToTable(true, new string[] { "FunCode", "ParaName", "ParaNameEn", "ParaNameRu", "Def", "NowVal" });
-            resutlt.DefaultView.Sort = "FunCode";
-            bindingSource1.DataSource = resutlt;
+            result = result.DefaultView.ToTable(true, new string[] { "FunCode", "ParaName", "ParaNameEn", "ParaNameRu", "Def", "NowVal" });
+            result.DefaultView.Sort = "FunCode";
+            bindingSource1.DataSource = result;
             // NowVal can carry text after the value, so rows are hidden when NowVal starts with
             // the default.
             bindingSource1.Filter = "NowVal not like Def+'%'";
@@ -440,8 +440,8 @@ namespace StepDriver
                 // Only the text before ':' is compared, and it must match the default text
                 // exactly.
                 string nowVal = uci.DataTable.Rows[0]["NowVal"].ToString().Split(':')[0];
-                string setVal = uci.DataTable.Rows[0]["Def"].ToString();
-                if (nowVal != setVal)
+                string defVal = uci.DataTable.Rows[0]["Def"].ToString();
+                if (nowVal != defVal)
                 {
                     list.Add(uci);
                 }

@@ -81,8 +81,7 @@ namespace StepDriver.UserContorl
                         // Scales the decimal back to an integer by 10^Dot, e.g. "1.25" with Dot 2
                         // gives 125. Decimal arithmetic keeps "1.15" at exactly 115; the cast
                         // truncates any further digits.
-                        int nowval = (int)((decimal)val * (decimal)Math.Pow(10, dot));
-                        _SetVal = nowval;
+                        _SetVal = (int)((decimal)val * (decimal)Math.Pow(10, dot));
                     }
                 }
                 // Fires only while the pending text differs from the current text, so writing back
@@ -101,8 +100,7 @@ namespace StepDriver.UserContorl
                     if (double.TryParse(arr[0], out val))
                     {
                         int dot = int.Parse(row["Dot"].ToString());
-                        int nowval = (int)((decimal)val * (decimal)Math.Pow(10, dot));
-                        _NowVal = nowval;
+                        _NowVal = (int)((decimal)val * (decimal)Math.Pow(10, dot));
                     }
                 }
             }
