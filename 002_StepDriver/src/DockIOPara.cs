@@ -433,7 +433,6 @@ namespace StepDriver
         /// </summary>
         private void btnExport_Click(object sender, EventArgs e)
         {
-            string strToday = DateTime.Now.ToString("yyyyMMdd");
             // Exports go to a Param folder next to the project file. The default name is the
             // current time to the second, as yyyyMMddHHmmss.
             if (!Directory.Exists(Path.Combine(Path.GetDirectoryName(projectPara.Path), "Param")))
@@ -651,7 +650,7 @@ namespace StepDriver
             // until the progress dialog closes.
             modbus.paraHandleTask.start = true;
             dialogProgress.Init("上传参数", paraList.Count);
-            DialogResult result = dialogProgress.ShowDialog();
+            dialogProgress.ShowDialog();
         }
 
         /// <summary>
@@ -696,7 +695,7 @@ namespace StepDriver
             modbus.paraHandleTask.isWritePara = true;
             modbus.paraHandleTask.start = true;
             dialogProgress.Init("下载参数", paraList.Count);
-            DialogResult result = dialogProgress.ShowDialog();
+            dialogProgress.ShowDialog();
         }
 
         /// <summary>
@@ -776,8 +775,7 @@ namespace StepDriver
                                     }
                                     // Dot is the count of decimal places: a raw 125 with Dot 1
                                     // shows as 12.5.
-                                    double showvalue = value / Math.Pow(10, dot);
-                                    drParam["NowVal"] = showvalue;
+                                    drParam["NowVal"] = value / Math.Pow(10, dot);
                                 }
                             }
                         }
@@ -1062,10 +1060,10 @@ namespace StepDriver
                 {
                     // Counts the digits already after the point. With Dot 2 and "1.23", further
                     // digits are refused; with Dot 0, no digit may follow a point.
-                    int index = txtInput.TextLength - txtInput.Text.IndexOf(".") - 1;
+                    int decimalCount = txtInput.TextLength - txtInput.Text.IndexOf(".") - 1;
                     int dot = (txtInput.Tag as EditObj).Dot;
 
-                    if (index >= dot)
+                    if (decimalCount >= dot)
                         e.Handled = true;
                 }
             }

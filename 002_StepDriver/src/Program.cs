@@ -334,7 +334,7 @@ namespace StepDriver
             // The root text must be set before SaveProject, because that text becomes the new file
             // name.
             tree.Nodes[0].Text = System.IO.Path.GetFileNameWithoutExtension(dstPath);
-            string strPath = SaveProject(dstPath, tree);
+            SaveProject(dstPath, tree);
 
         }
 

@@ -9,8 +9,8 @@ namespace StepDriver.Utils
         /// 写入JSON文件
         /// </summary>
         /// <param name="path">文件路径</param>
-        /// <param name="jsonConents">json数据</param>
-        private void WriteJsonFile(string path, string jsonConents)
+        /// <param name="jsonContents">json数据</param>
+        private void WriteJsonFile(string path, string jsonContents)
         {
             // FileMode.Create truncates an existing file. WriteLine adds a trailing newline, and
             // the UTF-8 writer emits a byte-order mark.
@@ -18,7 +18,7 @@ namespace StepDriver.Utils
             {
                 using (StreamWriter sw = new StreamWriter(fs, Encoding.UTF8))
                 {
-                    sw.WriteLine(jsonConents);
+                    sw.WriteLine(jsonContents);
                 }
             }
         }
@@ -37,7 +37,7 @@ namespace StepDriver.Utils
             {
                 using (StreamReader sr = new StreamReader(fs, Encoding.UTF8))
                 {
-                    jsonStr = sr.ReadToEnd().ToString();//读取的stream转成string类型
+                    jsonStr = sr.ReadToEnd();//读取的stream转成string类型
                 }
             }
             return jsonStr;
